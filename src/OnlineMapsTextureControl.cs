@@ -63,6 +63,10 @@ public class OnlineMapsTextureControl : OnlineMapsControlBase
 					{
 						GameObject.Find(marker.marker.label).GetComponent<getForecastM>().showF();		
 					}
+					else if (marker.marker.tagC == "com")
+					{
+						GameObject.Find(marker.marker.label).GetComponent<viewComentsP>().showC();		
+					}
                 }
             }
             else api.tooltip = string.Empty;

@@ -87,11 +87,11 @@ public class extendFore : MonoBehaviour
                         lonLat[i] = new Vector2((float)locs[i].lon - lon, (float)locs[i].lat - lat);
                         mag.Add(lonLat[i].sqrMagnitude);
                     }
-                // The pick compares each station's squared distance with the device's own squared
-                // distance from (0,0), not with zero. A station wins when no other value is closer
-                // to actPos. On a tie the later index wins.
+                // The pick compares each station's squared distance with zero (actPos), so the
+                // nearest station wins: no other value is closer to actPos. On a tie the later
+                // index wins.
                 Vector2 act = new Vector2(lon, lat);
-                float actPos = act.sqrMagnitude;
+                float actPos = 0f;
                 bool isM = false;
                     for (int i = 0; i < mag.Count; i++)
                     {

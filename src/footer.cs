@@ -82,7 +82,7 @@ public class footer : MonoBehaviour
 	public string[] efeText;
 	public string[] efeTextI;
 	public GUIStyle labelAct;
-	public string[] infoEfe = new string[5];
+	public string[] infoEfe = new string[6];
 	string lastUpd = string.Empty;
 
 	Texture2D sv, sir;
@@ -482,8 +482,8 @@ public class footer : MonoBehaviour
 			GUI.Label (new Rect (Screen.width / 1.43f, Screen.height / 1.7f, Screen.width / 3.5f, Screen.height / 13), efeText [0] + ": " + infoEfe [2]);
 			GUI.Label (new Rect (Screen.width / 1.43f, Screen.height / 1.5f, Screen.width / 3.5f, Screen.height / 13), efeText [1] + ": " + infoEfe [3]);
 			// infoEfe[5] is parsed as an index into moonLaps on every GUI pass. It must be a whole
-			// number within that array's range, or the pass throws; infoEfe holds five slots, so
-			// index 5 also relies on getEfe.
+			// number within that array's range, or the pass throws; it is the sixth field getEfe
+			// fills.
 			int q = int.Parse (infoEfe [5]);
 			GUI.DrawTexture (new Rect (Screen.width / 1.46f, Screen.height / 1.25f, Screen.width / 16.5f, Screen.height / 10.31f), moonLaps [q]);
 			GUI.skin.label.alignment = TextAnchor.UpperLeft;
@@ -585,7 +585,7 @@ public class footer : MonoBehaviour
 		if (hs_post.error != null) {
 			print ("There was an error posting the high score: " + hs_post.error);
 		} else {
-			// The reply is split on "|" into infoEfe by position; more than five fields overflows
+			// The reply is split on "|" into infoEfe by position; more than six fields overflows
 			// its array and throws.
 			string[] all = hs_post.text.Split ("|" [0]);
 			for (int i = 0; i < all.Length; i++) {
