@@ -242,7 +242,7 @@ public class GamesTests : Job
 	{
 		PlayerPrefs.SetString("idioma", "en");
 		Load("insA");
-		Assert.Equal(0, GameObject.FindGameObjectsWithTag("message").Length);
+		Assert.Empty(GameObject.FindGameObjectsWithTag("message"));
 		Press("iniciarI");
 		Assert.Equal(6, GameObject.FindGameObjectsWithTag("message").Length);
 		Match(true, 0);

@@ -36,10 +36,9 @@ public class MapTests : Job
 	/// <summary>Presses the item and runs a frame so the screen shows what it did.</summary>
 	static void Tap(string item) { Press(item); Engine.Frame(); }
 
-	/// <summary>Opens the comments tab, then the report button, and picks icon 4.</summary>
+	/// <summary>On the comments tab: the report button, then icon 4.</summary>
 	static void SendReport()
 	{
-		Tap("buttonsI[2]");
 		Tap("buttonsI[3]");
 		Tap("icons[4]");
 		Engine.Run(0.2f);
@@ -113,6 +112,7 @@ public class MapTests : Job
 	{
 		Map();
 		int stored = Reports.Length;
+		Tap("buttonsI[2]");
 		ServerUp(false);
 		SendReport();
 		Assert.True(Drawn("icons[4]"));

@@ -182,6 +182,7 @@ static partial class Scenes
 			fire.gameObject.AddComponent<GUITexture>().texture = Tex("fire");
 			fire.guiTexture.pixelInset = new Rect(-64, -64, 128, 128);
 			fire.transform.position = new Vector3(0.9f, 0.15f, 0);
+			fire.transform.localScale = Vector3.zero;
 			weapon w = Add<weapon>("Weapon");
 			w.transform.parent = nimbus.transform;
 			w.transform.localPosition = new Vector3(0, 0.5f, 1);

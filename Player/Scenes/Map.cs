@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]
 static partial class Scenes
 {
 	static locations MapLoc(string place, double lat, double lon, int id) => new locations { place = place, lat = lat, lon = lon, id = id };

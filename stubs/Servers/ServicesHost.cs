@@ -238,13 +238,13 @@ public sealed class ServicesHost : IDisposable {
 	}
 
 	/// <summary>The 29 fields: station, issue date, five day labels, province, lat, lon, then per day
-	/// "am: ..; pm: ..", max, min and (days 0-3) rain %. Day 0 is the issue date, today.</summary>
+	/// "am: ..; pm: ..", max, min and (days 0-3) rain %. Day 0 is the day after the issue date.</summary>
 	string forecast(string id, int l){
 		string[] s = station(id);
 		if (s == null) return null;
 		List<string> f = new List<string>{s[1], DateTime.Today.ToString("dd/MM/yyyy", inv)};
 		for (int i = 0; i < 5; i++){
-			DateTime d = DateTime.Today.AddDays(i);
+			DateTime d = DateTime.Today.AddDays(i + 1);
 			f.Add(weekdays[l][(int)d.DayOfWeek] + " " + d.ToString("dd", inv));
 		}
 		f.Add(s[2]);

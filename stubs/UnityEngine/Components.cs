@@ -12,8 +12,6 @@ namespace UnityEngine
 {
 	public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 	public sealed class HideInInspector : Attribute { }
-	public sealed class SerializeField : Attribute { }
-	public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 
 	public class Shader : Object
 	{
@@ -27,7 +25,7 @@ namespace UnityEngine
 		public Shader shader;
 		Dictionary<string, float> floats = new Dictionary<string, float>();
 		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source)
+		internal Material(Material source)
 		{
 			color = source.color; mainTexture = source.mainTexture; shader = source.shader;
 			floats = new Dictionary<string, float>(source.floats);
@@ -39,8 +37,7 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
-		public Material sharedMaterial = new Material(Shader.Find("Diffuse"));
+		internal Material sharedMaterial = new Material(Shader.Find("Diffuse"));
 		[NonSerialized] Material own;
 		// As in Unity, material is this renderer's own copy of the shared material, made on first use.
 		public Material material
@@ -67,18 +64,14 @@ namespace UnityEngine
 		public override int width { get { return w; } }
 		public override int height { get { return h; } }
 		public Color[] GetPixels() { return pixels != null ? (Color[])pixels.Clone() : new Color[w * h]; }
-		public void SetPixels(Color[] colors) { pixels = (Color[])colors.Clone(); }
-		public void Apply() { }
 
 		// Takes the size and pixels (bottom row first) of PNG data; other data gives Unity's 8x8 stand-in image.
-		public bool LoadImage(byte[] data)
+		void LoadImage(byte[] data)
 		{
-			pixels = null;
-			if (data == null || data.Length < 24 || data[1] != 'P' || data[2] != 'N' || data[3] != 'G') { w = h = 8; return false; }
+			if (data.Length < 24 || data[1] != 'P' || data[2] != 'N' || data[3] != 'G') return;
 			w = BigEndian(data, 16);
 			h = BigEndian(data, 20);
-			try { pixels = DecodePng(data); } catch (Exception) { }
-			return true;
+			pixels = DecodePng(data);
 		}
 
 		static int BigEndian(byte[] b, int i) { return (b[i] << 24) | (b[i + 1] << 16) | (b[i + 2] << 8) | b[i + 3]; }
@@ -141,22 +134,16 @@ namespace UnityEngine
 	}
 
 	public class Font : Object { }
-	public class AudioClip : Object { }
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
-		public float volume = 1;
 		// There is no audio device: nothing plays.
-		public bool isPlaying { get { return false; } }
 		public void Play() { }
-		public void Stop() { }
 	}
 
 	public class TextMesh : Component
 	{
 		public string text = "";
-		public Color color = Color.white;
 	}
 
 	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
@@ -167,16 +154,19 @@ namespace UnityEngine
 		public WrapMode wrapMode;
 		string clip;
 		double start;
-		public bool Play(string animation) { clip = animation; start = Time.now; return true; }
-		public void CrossFade(string animation) { if (!IsPlaying(animation)) Play(animation); }
+		// The clip starts unless it is already playing.
+		public void CrossFade(string animation)
+		{
+			if (IsPlaying(animation)) return;
+			clip = animation;
+			start = Time.now;
+		}
 		public bool IsPlaying(string name)
 		{
 			if (clip != name) return false;
 			if (wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || wrapMode == WrapMode.ClampForever) return true;
 			return Time.now - start < 1 - 1e-6;
 		}
-		public bool isPlaying { get { return clip != null && IsPlaying(clip); } }
-		public void Stop() { clip = null; }
 	}
 
 	// The GUI texture's screen rect (bottom-left origin): its position in viewport units, its scale
@@ -184,7 +174,6 @@ namespace UnityEngine
 	public class GUITexture : Behaviour
 	{
 		public Texture texture;
-		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		public Rect pixelInset;
 		public Rect GetScreenRect()
 		{
@@ -193,25 +182,21 @@ namespace UnityEngine
 			return new Rect(p.x * W - s.x * W / 2 + pixelInset.x, p.y * H - s.y * H / 2 + pixelInset.y,
 				s.x * W + pixelInset.width, s.y * H + pixelInset.height);
 		}
-		public Rect GetScreenRect(Camera camera) { return GetScreenRect(); }
 		public bool HitTest(Vector3 screenPosition) { return GetScreenRect().Contains(screenPosition); }
-		public bool HitTest(Vector3 screenPosition, Camera camera) { return HitTest(screenPosition); }
 	}
 
 	public class Collider : Component
 	{
-		public bool enabled = true;
 		public bool isTrigger;
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-		public Rigidbody attachedRigidbody { get { return go.rigidbody; } }
 		// The ray against this collider only.
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = new RaycastHit();
-			float t; Vector3 n;
+			float t;
 			BoxCollider box = this as BoxCollider;
-			if (box == null || !Physics.HitBox(box, ray.origin, ray.direction, out t, out n) || t > maxDistance) return false;
-			hitInfo = new RaycastHit { point = ray.GetPoint(t), normal = n, distance = t, collider = this };
+			if (box == null || !Physics.HitBox(box, ray.origin, ray.direction, out t) || t > maxDistance) return false;
+			hitInfo = new RaycastHit { point = ray.GetPoint(t), distance = t, collider = this };
 			return true;
 		}
 	}
@@ -226,27 +211,19 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public bool isKinematic;
-		public bool useGravity = true;
-		public float mass = 1;
 	}
 
 	public class Collision
 	{
 		public Collider collider { get; internal set; }
 		public GameObject gameObject { get { return collider.go; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public Vector3 normal;
 		public float distance;
 		public Collider collider { get; internal set; }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
 	public static class Physics
@@ -266,21 +243,18 @@ namespace UnityEngine
 
 		internal static IEnumerable<BoxCollider> ActiveColliders()
 		{
-			return Engine.components.OfType<BoxCollider>().Where(c => !c.destroyed && c.enabled && c.go.activeInHierarchy).ToList();
+			return Engine.components.OfType<BoxCollider>().Where(c => !c.destroyed && c.go.activeInHierarchy).ToList();
 		}
 
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray.origin, ray.direction, out hitInfo, Mathf.Infinity); }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray.origin, ray.direction, out hitInfo, distance); }
-		public static bool Raycast(Ray ray) { RaycastHit h; return Raycast(ray, out h); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
+		// The nearest active collider the ray hits.
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
 			hitInfo = new RaycastHit();
-			direction = direction.normalized;
 			bool found = false;
 			foreach (BoxCollider c in ActiveColliders())
 			{
 				RaycastHit h;
-				if (c.Raycast(new Ray(origin, direction), out h, distance) && (!found || h.distance < hitInfo.distance))
+				if (c.Raycast(ray, out h, Mathf.Infinity) && (!found || h.distance < hitInfo.distance))
 				{
 					found = true;
 					hitInfo = h;
@@ -290,7 +264,7 @@ namespace UnityEngine
 		}
 
 		// Slab test against the collider's oriented box.
-		internal static bool HitBox(BoxCollider c, Vector3 o, Vector3 d, out float tHit, out Vector3 normal)
+		internal static bool HitBox(BoxCollider c, Vector3 o, Vector3 d, out float tHit)
 		{
 			Transform tr = c.transform;
 			Quaternion rot = tr.rotation;
@@ -299,7 +273,6 @@ namespace UnityEngine
 			Vector3[] axes = { rot * Vector3.right, rot * Vector3.up, rot * Vector3.forward };
 			float[] half = { Math.Abs(s.x) / 2, Math.Abs(s.y) / 2, Math.Abs(s.z) / 2 };
 			float tMin = 0, tMax = float.MaxValue;
-			normal = Vector3.zero;
 			tHit = 0;
 			for (int i = 0; i < 3; i++)
 			{
@@ -307,9 +280,8 @@ namespace UnityEngine
 				if (Math.Abs(f) > 1e-9f)
 				{
 					float t1 = (e - half[i]) / f, t2 = (e + half[i]) / f;
-					Vector3 n = -axes[i];
-					if (t1 > t2) { float x = t1; t1 = t2; t2 = x; n = axes[i]; }
-					if (t1 > tMin) { tMin = t1; normal = n; }
+					if (t1 > t2) { float x = t1; t1 = t2; t2 = x; }
+					if (t1 > tMin) tMin = t1;
 					if (t2 < tMax) tMax = t2;
 					if (tMin > tMax) return false;
 				}
@@ -324,11 +296,8 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60;
-		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000;
+		internal float nearClipPlane = 0.3f;
 		public float aspect { get { return Screen.width / (float)Screen.height; } }
-		public int pixelWidth { get { return Screen.width; } }
-		public int pixelHeight { get { return Screen.height; } }
 
 		public static Camera main
 		{
@@ -363,6 +332,5 @@ namespace UnityEngine
 	{
 		public static Color color { get; set; }
 		public static void DrawWireSphere(Vector3 center, float radius) { }
-		public static void DrawLine(Vector3 from, Vector3 to) { }
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Unity player loop (the engine isn't available here), and the host's side of it:
 // scenes are registered builders; Frame() runs one frame the way Unity orders it (fixed steps,
-// Start, mouse events, Update, coroutines, LateUpdate, OnGUI, destroys, level load); the host feeds
+// Start, mouse events, Update, coroutines, OnGUI, destroys, level load); the host feeds
 // the input (clicks, keys, typing, location, device turns) and reads the recorded screen.
 using System;
 using System.Collections;
@@ -68,7 +68,7 @@ namespace UnityEngine
 				Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
 				return;
 			}
-			foreach (GameObject g in objects.Where(g => (object)g.transform.parentT == null && !g.keepOnLoad).ToList()) DestroyNow(g);
+			foreach (GameObject g in objects.Where(g => (object)g.transform.parentT == null).ToList()) DestroyNow(g);
 			touching.Clear();
 			mouseDownTarget = null;
 			Application.levelToLoad = null;
@@ -85,7 +85,6 @@ namespace UnityEngine
 		{
 			SetCulture();
 			Time.frames++;
-			Time.realNow += 1 / 30.0;
 			Time.delta = (float)(1 / 30.0 * Time.timeScale);
 			Time.now += 1 / 30.0 * Time.timeScale;
 			if (Input.GetMouseButtonDown(0)) GuiPressedAt = GuiMouse;
@@ -99,7 +98,7 @@ namespace UnityEngine
 				try
 				{
 					ForEachRunning("FixedUpdate");
-					foreach (Rigidbody b in components.OfType<Rigidbody>().Where(b => !b.destroyed && !b.isKinematic && b.go.activeInHierarchy).ToList())
+					foreach (Rigidbody b in components.OfType<Rigidbody>().Where(b => !b.destroyed && b.go.activeInHierarchy).ToList())
 						b.transform.position += b.velocity * Time.fixedDeltaTime;
 					Overlaps();
 				}
@@ -109,7 +108,6 @@ namespace UnityEngine
 			MouseEvents();
 			ForEachRunning("Update");
 			StepCoroutines();
-			ForEachRunning("LateUpdate");
 			OnGUIPass();
 			EndOfFrame();
 		}
@@ -128,7 +126,7 @@ namespace UnityEngine
 		static void ForEachRunning(string message)
 		{
 			foreach (MonoBehaviour b in Running())
-				if (!b.destroyed && b.enabled && b.go.activeInHierarchy) Send(b, message, null, false);
+				if (!b.destroyed && b.enabled && b.go.activeInHierarchy) Send(b, message);
 		}
 
 		// Start, before the first Update, for scripts that are awake, enabled and active.
@@ -138,7 +136,7 @@ namespace UnityEngine
 			{
 				if (b.destroyed || !b.enabled || !b.go.activeInHierarchy) continue;
 				b.started = true;
-				Send(b, "Start", null, false);
+				Send(b, "Start");
 			}
 		}
 
@@ -205,31 +203,30 @@ namespace UnityEngine
 			{
 				if (b.destroyed || !b.enabled || !b.go.activeInHierarchy) continue;
 				GUI.BeginOnGUI(b);
-				try { Send(b, "OnGUI", null, false); }
+				try { Send(b, "OnGUI"); }
 				finally { GUI.EndOnGUI(); }
 			}
 			Event.current = null;
 		}
 
+		// The frame's key or mouse event: a key pressed or released, else the button pressed or released.
 		static Event CurrentEvent()
 		{
-			Event e = new Event { mousePosition = GuiMouse };
+			Event e = new Event();
 			KeyCode k;
 			if ((k = Input.down.FirstOrDefault(x => x < KeyCode.Mouse0)) != KeyCode.None) { e.type = EventType.KeyDown; e.keyCode = k; }
 			else if ((k = Input.up.FirstOrDefault(x => x < KeyCode.Mouse0)) != KeyCode.None) { e.type = EventType.KeyUp; e.keyCode = k; }
 			else if (Input.GetMouseButtonDown(0)) e.type = EventType.MouseDown;
 			else if (Input.GetMouseButtonUp(0)) e.type = EventType.MouseUp;
-			else if (Input.scroll != 0) { e.type = EventType.ScrollWheel; e.delta = new Vector2(0, -Input.scroll * 30); }
+			else if (Input.scroll != 0) e.type = EventType.ScrollWheel;
 			return e;
 		}
 
 		static void EndOfFrame()
 		{
-			foreach (var d in destroyQueue.Where(d => d.Value <= Time.now + 1e-7).ToList())
-			{
-				destroyQueue.Remove(d);
-				DestroyNow(d.Key);
-			}
+			var due = destroyQueue.Where(d => d.Value <= Time.now + 1e-7).ToList();
+			destroyQueue.RemoveAll(d => d.Value <= Time.now + 1e-7);
+			foreach (var d in due) DestroyNow(d.Key);
 			Input.down.Clear();
 			Input.up.Clear();
 			Input.scroll = 0;
@@ -258,10 +255,9 @@ namespace UnityEngine
 		}
 
 		// Calls the message on the script; one that returns IEnumerator runs as a coroutine. False when it has none.
-		internal static bool Send(Component c, string name, object arg, bool withArg)
+		internal static bool Send(Component c, string name, object arg = null)
 		{
-			MonoBehaviour b = c as MonoBehaviour;
-			if (b == null) return false;
+			if (!(c is MonoBehaviour b)) return false;
 			MethodInfo m = FindMethod(b.GetType(), name);
 			if (m == null) return false;
 			try
@@ -277,7 +273,7 @@ namespace UnityEngine
 		static void SendAll(GameObject g, string name, object arg)
 		{
 			foreach (Component c in g.comps.ToList())
-				if (!c.destroyed) Send(c, name, arg, true);
+				if (!c.destroyed) Send(c, name, arg);
 		}
 
 		// Awake (once) and OnEnable for components that became active; deferred while a scene is being built.
@@ -290,9 +286,9 @@ namespace UnityEngine
 				if (!c.awoken)
 				{
 					c.awoken = true;
-					Send(c, "Awake", null, false);
+					Send(c, "Awake");
 				}
-				if (c is Behaviour b && b.enabled && !c.destroyed && c.go.activeInHierarchy) Send(c, "OnEnable", null, false);
+				if (c is Behaviour b && b.enabled && !c.destroyed && c.go.activeInHierarchy) Send(c, "OnEnable");
 			}
 		}
 
@@ -300,7 +296,7 @@ namespace UnityEngine
 		{
 			foreach (Component c in list)
 			{
-				if (c.awoken && c is Behaviour b && b.enabled) Send(c, "OnDisable", null, false);
+				if (c.awoken && c is Behaviour b && b.enabled) Send(c, "OnDisable");
 				if (c is MonoBehaviour m) StopCoroutines(m, x => true);
 			}
 		}
@@ -323,8 +319,8 @@ namespace UnityEngine
 			else { obj.destroyed = true; return; }
 			foreach (Component c in gone)
 			{
-				if (c.awoken && c is Behaviour b && b.enabled && c.go.activeInHierarchy) Send(c, "OnDisable", null, false);
-				if (c.awoken) Send(c, "OnDestroy", null, false);
+				if (c.awoken && c is Behaviour b && b.enabled && c.go.activeInHierarchy) Send(c, "OnDisable");
+				if (c.awoken) Send(c, "OnDestroy");
 			}
 			foreach (Component c in gone)
 			{
@@ -485,7 +481,7 @@ namespace UnityEngine
 
 		public static void SetLocation(float lat, float lon)
 		{
-			Input.loc.data = new LocationInfo { latitude = lat, longitude = lon, timestamp = Time.realNow };
+			Input.loc.data = new LocationInfo { latitude = lat, longitude = lon };
 		}
 
 		public static void Turn(bool portrait)
@@ -526,7 +522,7 @@ namespace UnityEngine
 		static string F(float v) { return Math.Round(v).ToString(CultureInfo.InvariantCulture); }
 
 		// One line a GUI item (kind, rect, text, [texture], angle), then each GUITexture and each active
-		// object with a collider at its screen point (top-left origin), with the text of its TextMeshes.
+		// object with a collider at its screen point (top-left origin), with its texture and the text of its TextMeshes.
 		public static string Describe()
 		{
 			var s = new StringBuilder();
@@ -547,12 +543,13 @@ namespace UnityEngine
 			}
 			Camera cam = Camera.main;
 			if (cam != null)
-				foreach (GameObject g in objects.Where(g => g.activeInHierarchy && g.comps.OfType<Collider>().Any(c => c.enabled)))
+				foreach (GameObject g in objects.Where(g => g.activeInHierarchy && g.comps.OfType<Collider>().Any()))
 				{
 					Vector3 p = cam.WorldToScreenPoint(g.transform.position);
 					if (p.z <= 0 || p.x < 0 || p.x > Screen.width || p.y < 0 || p.y > Screen.height) continue;
 					s.Append("Object " + g.name + " at (" + F(p.x) + ", " + F(Screen.height - p.y) + ")");
-					foreach (TextMesh m in g.GetComponentsInChildren<TextMesh>())
+					if (g.renderer != null && g.renderer.sharedMaterial.mainTexture != null) s.Append(" [" + g.renderer.sharedMaterial.mainTexture.name + "]");
+					foreach (TextMesh m in GameObject.Hierarchy(g).OfType<TextMesh>())
 						s.Append(" \"" + m.text.Replace("\n", "\\n") + "\"");
 					s.AppendLine();
 				}

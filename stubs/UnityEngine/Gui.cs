@@ -10,7 +10,6 @@ namespace UnityEngine
 {
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
 	public class GUIStyleState
 	{
@@ -20,36 +19,22 @@ namespace UnityEngine
 
 	public class GUIStyle
 	{
-		public string name = "";
-		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState(), focused = new GUIStyleState();
+		internal string name = "";
+		public GUIStyleState normal = new GUIStyleState();
 		public Font font;
 		public int fontSize;
-		public FontStyle fontStyle;
 		public TextAnchor alignment;
 		public bool wordWrap;
-		public bool richText = true;
 		public float fixedWidth, fixedHeight;
-		public RectOffset border = new RectOffset(), margin = new RectOffset(), padding = new RectOffset(), overflow = new RectOffset();
+		public RectOffset overflow = new RectOffset(0, 0, 0, 0);
+		internal RectOffset padding = new RectOffset(0, 0, 0, 0);
 		public Vector2 contentOffset;
 
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle other)
-		{
-			name = other.name; normal = Copy(other.normal); hover = Copy(other.hover); active = Copy(other.active); focused = Copy(other.focused);
-			font = other.font; fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment;
-			wordWrap = other.wordWrap; richText = other.richText; fixedWidth = other.fixedWidth; fixedHeight = other.fixedHeight;
-			border = Copy(other.border); margin = Copy(other.margin); padding = Copy(other.padding); overflow = Copy(other.overflow); contentOffset = other.contentOffset;
-		}
-
-		static GUIStyleState Copy(GUIStyleState s) { return new GUIStyleState { background = s.background, textColor = s.textColor }; }
-		static RectOffset Copy(RectOffset r) { return new RectOffset(r.left, r.right, r.top, r.bottom); }
-
-		public static GUIStyle none { get { return new GUIStyle(); } }
 		public static implicit operator GUIStyle(string str) { return GUI.skin.GetStyle(str); }
 
 		// Height of the text laid out in the given width: glyphs are taken as half the font size wide,
 		// lines as 1.2 times it tall; with wordWrap, words that don't fit go to the next line.
-		public float CalcHeight(GUIContent content, float width)
+		internal float CalcHeight(GUIContent content, float width)
 		{
 			int size = fontSize > 0 ? fontSize : 13;
 			float glyph = size * 0.5f, avail = width - padding.horizontal;
@@ -78,15 +63,15 @@ namespace UnityEngine
 		public GUIStyle label = new GUIStyle { name = "label", wordWrap = true, padding = new RectOffset(3, 3, 3, 3), normal = new GUIStyleState { textColor = Color.white } };
 		public GUIStyle button = new GUIStyle { name = "button", alignment = TextAnchor.MiddleCenter, padding = new RectOffset(6, 6, 3, 3), normal = new GUIStyleState { textColor = Color.white } };
 		public GUIStyle textField = new GUIStyle { name = "textfield", padding = new RectOffset(3, 3, 3, 3), normal = new GUIStyleState { textColor = Color.white } };
-		public GUIStyle textArea = new GUIStyle { name = "textarea", wordWrap = true, padding = new RectOffset(3, 3, 3, 3), normal = new GUIStyleState { textColor = Color.white } };
+		internal GUIStyle textArea = new GUIStyle { name = "textarea", wordWrap = true, padding = new RectOffset(3, 3, 3, 3), normal = new GUIStyleState { textColor = Color.white } };
 		public GUIStyle verticalScrollbar = new GUIStyle { name = "verticalscrollbar" };
 		public GUIStyle verticalScrollbarThumb = new GUIStyle { name = "verticalscrollbarthumb" };
 
-		public GUIStyle GetStyle(string styleName)
+		internal GUIStyle GetStyle(string styleName)
 		{
 			GUIStyle s = new[] { box, label, button, textField, textArea, verticalScrollbar, verticalScrollbarThumb }
 				.FirstOrDefault(x => string.Equals(x.name, styleName, StringComparison.OrdinalIgnoreCase));
-			if (s == null) { Debug.LogWarning("Unable to find style '" + styleName + "' in skin"); return GUIStyle.none; }
+			if (s == null) { Debug.LogWarning("Unable to find style '" + styleName + "' in skin"); return new GUIStyle(); }
 			return s;
 		}
 	}
@@ -95,42 +80,31 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Texture image;
-		public string tooltip = "";
-		public GUIContent() { }
 		public GUIContent(string text) { this.text = text; }
 		public GUIContent(Texture image) { this.image = image; }
-		public GUIContent(string text, Texture image) { this.text = text; this.image = image; }
 	}
 
 	public enum EventType
 	{
-		MouseDown = 0, MouseUp = 1, MouseMove = 2, MouseDrag = 3, KeyDown = 4, KeyUp = 5, ScrollWheel = 6, Repaint = 7, Layout = 8, Used = 12,
-		mouseDown = 0, mouseUp = 1, keyDown = 4, keyUp = 5, repaint = 7
+		MouseDown = 0, MouseUp = 1, KeyDown = 4, KeyUp = 5, ScrollWheel = 6, Repaint = 7,
+		keyUp = 5
 	}
 
 	public class Event
 	{
 		public EventType type = EventType.Repaint;
 		public KeyCode keyCode;
-		public char character;
-		public int button;
-		public Vector2 mousePosition;
-		public Vector2 delta;
 		public static Event current { get; internal set; }
-		public bool isKey { get { return type == EventType.KeyDown || type == EventType.KeyUp; } }
-		public bool isMouse { get { return type == EventType.MouseDown || type == EventType.MouseUp; } }
-		public void Use() { type = EventType.Used; }
 	}
 
 	public sealed class GUILayoutOption
 	{
-		internal float width = -1, height = -1;
+		internal float width;
 	}
 
 	public static class GUILayout
 	{
 		public static GUILayoutOption Width(float width) { return new GUILayoutOption { width = width }; }
-		public static GUILayoutOption Height(float height) { return new GUILayoutOption { height = height }; }
 	}
 
 	public static class GUILayoutUtility
@@ -138,14 +112,9 @@ namespace UnityEngine
 		// The rect the content needs: the given (or fixed) width, and the height of the wrapped text.
 		public static Rect GetRect(GUIContent content, GUIStyle style, params GUILayoutOption[] options)
 		{
-			float w = style.fixedWidth > 0 ? style.fixedWidth : 0, h = -1;
-			foreach (GUILayoutOption o in options)
-			{
-				if (o.width >= 0) w = o.width;
-				if (o.height >= 0) h = o.height;
-			}
-			if (h < 0) h = style.fixedHeight > 0 ? style.fixedHeight : style.CalcHeight(content, w);
-			return new Rect(0, 0, w, h);
+			float w = style.fixedWidth;
+			foreach (GUILayoutOption o in options) w = o.width;
+			return new Rect(0, 0, w, style.fixedHeight > 0 ? style.fixedHeight : style.CalcHeight(content, w));
 		}
 	}
 
@@ -167,10 +136,7 @@ namespace UnityEngine
 			set { currentSkin = value; }
 		}
 		public static Color color = Color.white;
-		public static Color backgroundColor = Color.white;
-		public static Color contentColor = Color.white;
 		public static bool enabled = true;
-		public static bool changed;
 		public static int depth;
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 
@@ -186,7 +152,7 @@ namespace UnityEngine
 			owner = script;
 			controlIndex = 0;
 			currentSkin = null;
-			color = backgroundColor = contentColor = Color.white;
+			color = Color.white;
 			enabled = true;
 			matrix = Matrix4x4.identity;
 			depth = script.guiDepth;
@@ -229,16 +195,11 @@ namespace UnityEngine
 		public static void Label(Rect position, string text) { Label(position, text, skin.label); }
 		public static void Label(Rect position, string text, GUIStyle style) { Record("Label", position, text, Background(style)); }
 		public static void Label(Rect position, Texture image) { Record("Label", position, null, image); }
-		public static void Label(Rect position, GUIContent content) { Label(position, content, skin.label); }
-		public static void Label(Rect position, GUIContent content, GUIStyle style) { Record("Label", position, content.text, content.image ?? Background(style)); }
 
-		public static void Box(Rect position, string text) { Box(position, text, skin.box); }
-		public static void Box(Rect position, string text, GUIStyle style) { Record("Box", position, text, Background(style)); }
-		public static void Box(Rect position, GUIContent content) { Record("Box", position, content.text, content.image ?? Background(skin.box)); }
+		public static void Box(Rect position, string text) { Record("Box", position, text, Background(skin.box)); }
 
 		public static void DrawTexture(Rect position, Texture image) { DrawTexture(position, image, ScaleMode.StretchToFill); }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { DrawTexture(position, image, scaleMode, true); }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend)
+		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode)
 		{
 			if (image == null) return;
 			if (scaleMode == ScaleMode.ScaleToFit && image.width > 0 && image.height > 0)
@@ -253,10 +214,7 @@ namespace UnityEngine
 		// True on the frame the mouse is released inside the button it was pressed in.
 		public static bool Button(Rect position, string text) { return Button(position, new GUIContent(text), skin.button); }
 		public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, new GUIContent(text), style); }
-		public static bool Button(Rect position, Texture image) { return Button(position, new GUIContent(image), skin.button); }
-		public static bool Button(Rect position, Texture image, GUIStyle style) { return Button(position, new GUIContent(image), style); }
-		public static bool Button(Rect position, GUIContent content) { return Button(position, content, skin.button); }
-		public static bool Button(Rect position, GUIContent content, GUIStyle style)
+		static bool Button(Rect position, GUIContent content, GUIStyle style)
 		{
 			Rect r = Record("Button", position, content.text, content.image ?? Background(style));
 			TakePress(r);
@@ -277,17 +235,14 @@ namespace UnityEngine
 			{
 				text = (text ?? "") + Engine.typed;
 				Engine.typed = null;
-				changed = true;
 			}
 			if (enabled && id.Equals(focus) && Input.GetKeyDown(KeyCode.Backspace) && !string.IsNullOrEmpty(text))
 				text = text.Substring(0, text.Length - 1);
 			Record(kind, position, text, Background(style));
 			return text;
 		}
-		public static string TextField(Rect position, string text) { return TextField(position, text, skin.textField); }
 		public static string TextField(Rect position, string text, GUIStyle style) { return TextControl("TextField", position, text, style); }
-		public static string TextArea(Rect position, string text) { return TextArea(position, text, skin.textArea); }
-		public static string TextArea(Rect position, string text, GUIStyle style) { return TextControl("TextArea", position, text, style); }
+		public static string TextArea(Rect position, string text) { return TextControl("TextArea", position, text, skin.textArea); }
 
 		public static void BeginGroup(Rect position)
 		{
@@ -309,14 +264,10 @@ namespace UnityEngine
 			clip = new Clip { origin = s.position - scrollPosition, rect = vis };
 			return scrollPosition;
 		}
-		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)
-		{
-			return BeginScrollView(position, scrollPosition, viewRect);
-		}
 		public static void EndScrollView() { clip = clips.Pop(); }
 	}
 
-	public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
+	public enum TouchScreenKeyboardType { NumbersAndPunctuation }
 
 	// The on-screen keyboard: the host's typing goes into the last one opened while it is active;
 	// Return closes it as done.
@@ -325,12 +276,8 @@ namespace UnityEngine
 		public string text;
 		public bool active;
 		public bool done;
-		public bool wasCanceled;
-		public static bool hideInput;
-		public static bool isSupported { get { return true; } }
 
-		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType = TouchScreenKeyboardType.Default,
-			bool autocorrection = true, bool multiline = false, bool secure = false, bool alert = false, string textPlaceholder = "")
+		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType)
 		{
 			TouchScreenKeyboard k = new TouchScreenKeyboard { text = text ?? "", active = true };
 			Engine.keyboards.Add(k);

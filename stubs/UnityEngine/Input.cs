@@ -18,43 +18,32 @@ namespace UnityEngine
 		Mouse0 = 323, Mouse1, Mouse2
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{
-		public int fingerId { get; internal set; }
 		public Vector2 position { get; internal set; }
-		public Vector2 deltaPosition { get; internal set; }
-		public int tapCount { get; internal set; }
 		public TouchPhase phase { get; internal set; }
 	}
 
 	public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
-	public enum LocationServiceStatus { Stopped, Initializing, Running, Failed }
 
 	public struct LocationInfo
 	{
 		public float latitude { get; internal set; }
 		public float longitude { get; internal set; }
-		public float altitude { get; internal set; }
-		public float horizontalAccuracy { get; internal set; }
-		public double timestamp { get; internal set; }
 	}
 
 	public class LocationService
 	{
 		internal LocationInfo data;
-		public bool isEnabledByUser { get { return true; } }
-		public LocationServiceStatus status { get; private set; }
+		// The device's fix: zero until the host sets one.
 		public LocationInfo lastData { get { return data; } }
-		public void Start() { status = LocationServiceStatus.Running; }
-		public void Start(float desiredAccuracyInMeters, float updateDistanceInMeters) { Start(); }
-		public void Stop() { status = LocationServiceStatus.Stopped; }
+		public void Start() { }
 	}
 
 	public class Gyroscope
 	{
-		public bool enabled;
 		public float updateInterval;
 	}
 
@@ -81,11 +70,9 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
+		internal static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
 		public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
-		public static bool anyKey { get { return held.Count > 0; } }
-		public static bool anyKeyDown { get { return down.Count > 0; } }
+		internal static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 
 		static float Keys(KeyCode minus, KeyCode plus) { return (GetKey(plus) ? 1 : 0) - (GetKey(minus) ? 1 : 0); }
 
@@ -97,27 +84,21 @@ namespace UnityEngine
 				case "Mouse X": return (mouse.x - lastMouse.x) * 0.1f;
 				case "Mouse Y": return (mouse.y - lastMouse.y) * 0.1f;
 				case "Mouse ScrollWheel": return scroll;
-				case "Horizontal": return Mathf.Clamp(Keys(KeyCode.LeftArrow, KeyCode.RightArrow) + Keys(KeyCode.A, KeyCode.D), -1, 1);
-				case "Vertical": return Mathf.Clamp(Keys(KeyCode.DownArrow, KeyCode.UpArrow) + Keys(KeyCode.S, KeyCode.W), -1, 1);
+				case "Horizontal": return Keys(KeyCode.LeftArrow, KeyCode.RightArrow);
+				case "Vertical": return Keys(KeyCode.DownArrow, KeyCode.UpArrow);
 			}
 			throw new ArgumentException("Input Axis " + axisName + " is not setup.");
 		}
-		public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
-
-		static KeyCode ButtonKey(string buttonName)
+		// The project's buttons "Up" and "Down" are the arrow keys.
+		public static bool GetButton(string buttonName)
 		{
 			switch (buttonName)
 			{
-				case "Up": return KeyCode.UpArrow;
-				case "Down": return KeyCode.DownArrow;
-				case "Fire1": return KeyCode.Mouse0;
-				case "Jump": return KeyCode.Space;
+				case "Up": return GetKey(KeyCode.UpArrow);
+				case "Down": return GetKey(KeyCode.DownArrow);
 			}
 			throw new ArgumentException("Input Button " + buttonName + " is not setup.");
 		}
-		public static bool GetButton(string buttonName) { return GetKey(ButtonKey(buttonName)); }
-		public static bool GetButtonDown(string buttonName) { return GetKeyDown(ButtonKey(buttonName)); }
-		public static bool GetButtonUp(string buttonName) { return GetKeyUp(ButtonKey(buttonName)); }
 
 		// The left mouse button, while pressed (and on the frame it is released), is one touch.
 		public static Touch[] touches
@@ -125,21 +106,19 @@ namespace UnityEngine
 			get
 			{
 				if (!GetMouseButton(0) && !GetMouseButtonUp(0)) return new Touch[0];
-				Vector2 delta = mouse - lastMouse;
 				TouchPhase phase = GetMouseButtonDown(0) ? TouchPhase.Began : GetMouseButtonUp(0) ? TouchPhase.Ended
-					: delta.sqrMagnitude > 0 ? TouchPhase.Moved : TouchPhase.Stationary;
-				return new[] { new Touch { fingerId = 0, position = mouse, deltaPosition = delta, tapCount = 1, phase = phase } };
+					: mouse != lastMouse ? TouchPhase.Moved : TouchPhase.Stationary;
+				return new[] { new Touch { position = mouse, phase = phase } };
 			}
 		}
 		public static int touchCount { get { return touches.Length; } }
-		public static Touch GetTouch(int index) { return touches[index]; }
 
 		public static LocationService location { get { return loc; } }
 		public static Gyroscope gyro { get { return gyroscope; } }
 		public static DeviceOrientation deviceOrientation { get { return orientation; } }
 	}
 
-	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
+	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
 
 	public static class Screen
 	{

@@ -14,26 +14,23 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		internal static double now, fixedNow, realNow;
+		internal static double now, fixedNow;
 		internal static bool inFixed;
 		internal static int frames;
 		internal static float delta;
-		public const float fixedDeltaTime = 0.02f;
+		internal const float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1;
 		public static float time { get { return (float)(inFixed ? fixedNow : now); } }
 		public static float deltaTime { get { return inFixed ? fixedDeltaTime : delta; } }
-		public static float fixedTime { get { return (float)fixedNow; } }
-		public static float realtimeSinceStartup { get { return (float)realNow; } }
-		public static int frameCount { get { return frames; } }
-		internal static void Reset() { now = fixedNow = realNow = 0; frames = 0; delta = 0; timeScale = 1; inFixed = false; }
+		internal static void Reset() { now = fixedNow = 0; frames = 0; delta = 0; timeScale = 1; inFixed = false; }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Print(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
+		internal static void LogWarning(object message) { Log(message); }
 		public static void LogError(object message) { Log(message); }
-		public static void LogException(Exception e)
+		internal static void LogException(Exception e)
 		{
 			Engine.Print(e.GetType().Name + ": " + e.Message);
 			Console.Error.WriteLine(e.StackTrace);
@@ -56,7 +53,6 @@ namespace UnityEngine
 					foreach (string line in System.IO.File.ReadAllLines(File))
 					{
 						string[] p = line.Split('\t');
-						if (p.Length != 3) continue;
 						string v = Unescape(p[2]);
 						if (p[1] == "i") prefs[Unescape(p[0])] = int.Parse(v);
 						else prefs[Unescape(p[0])] = v;
@@ -81,22 +77,14 @@ namespace UnityEngine
 		static void Set(string key, object value)
 		{
 			Prefs[key] = value;
-			Save();
-		}
-		public static void Save()
-		{
 			System.IO.File.WriteAllLines(File, Prefs.Select(p => Escape(p.Key) + "\t" + (p.Value is int ? "i" : "s") + "\t" + Escape(p.Value.ToString())));
 		}
 
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue) { object v; return Prefs.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue) { object v; return Prefs.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
+		public static string GetString(string key) { object v; return Prefs.TryGetValue(key, out v) && v is string ? (string)v : ""; }
+		public static int GetInt(string key) { object v; return Prefs.TryGetValue(key, out v) && v is int ? (int)v : 0; }
 		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { Prefs.Remove(key); Save(); }
-		public static void DeleteAll() { Prefs.Clear(); Save(); }
 
 		internal static void Reset()
 		{
@@ -105,17 +93,12 @@ namespace UnityEngine
 		}
 	}
 
-	public enum SystemLanguage { English, Spanish, French, German, Italian, Portuguese, Unknown }
-	public enum RuntimePlatform { Android }
+	public enum SystemLanguage { English, Spanish, Unknown }
 
 	public static class Application
 	{
 		internal static string levelToLoad;
 		internal static bool quit;
-
-		public static string loadedLevelName { get { return Engine.CurrentScene; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isPlaying { get { return true; } }
 
 		// The scene is replaced at the end of the frame.
 		public static void LoadLevel(string name) { levelToLoad = name; }
@@ -134,34 +117,24 @@ namespace UnityEngine
 		{
 			get
 			{
-				string lang = (Environment.GetEnvironmentVariable("LANG") ?? "").ToLowerInvariant();
-				string code = lang.Length >= 2 ? lang.Substring(0, 2) : lang;
-				switch (code)
-				{
-					case "es": return SystemLanguage.Spanish;
-					case "en": return SystemLanguage.English;
-					case "fr": return SystemLanguage.French;
-					case "de": return SystemLanguage.German;
-					case "it": return SystemLanguage.Italian;
-					case "pt": return SystemLanguage.Portuguese;
-				}
+				string lang = Environment.GetEnvironmentVariable("LANG") ?? "";
+				if (lang.StartsWith("es")) return SystemLanguage.Spanish;
+				if (lang.StartsWith("en")) return SystemLanguage.English;
 				return SystemLanguage.Unknown;
 			}
 		}
 
 		// The game's data folder: the program's directory.
 		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
-		public static string persistentDataPath { get { return Directory.GetCurrentDirectory(); } }
 	}
 
 	// A GET done at construction, through the proxy named by HTTP_PROXY (read at each request).
-	public class WWW : IDisposable
+	public class WWW
 	{
 		public string url { get; private set; }
 		public byte[] bytes { get; private set; }
 		public string error { get; private set; }
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1; } }
 
 		public WWW(string url)
 		{
@@ -189,10 +162,8 @@ namespace UnityEngine
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		// Named after its URL.
 		public Texture2D texture { get { return Texture2D.FromBytes(bytes, url); } }
-		public void Dispose() { }
 
 		public static string EscapeURL(string s) { return HttpUtility.UrlEncode(s, Encoding.UTF8); }
-		public static string UnEscapeURL(string s) { return HttpUtility.UrlDecode(s, Encoding.UTF8); }
 	}
 
 	public static class Resources
@@ -203,7 +174,6 @@ namespace UnityEngine
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".png");
 			return File.Exists(file) ? Texture2D.FromBytes(File.ReadAllBytes(file), path) : null;
 		}
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 	}
 
 	public class YieldInstruction { }
