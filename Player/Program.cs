@@ -10,7 +10,6 @@ static class Program
 	{
 		Scenes.RegisterAll();
 		Engine.LoadScene(args.Length > 0 ? args[0] : "intro");
-		Engine.Run(1);
 		string line;
 		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
 		{
@@ -20,7 +19,7 @@ static class Program
 			switch (a[0])
 			{
 				case "": break;
-				case "scene": Engine.LoadScene(rest); Engine.Frame(); break;
+				case "scene": Engine.LoadScene(rest); break;
 				case "wait": Engine.Run(n[0]); break;
 				case "click": Engine.Click(n[0], n[1]); break;
 				case "move": Engine.Move(n[0], n[1]); break;

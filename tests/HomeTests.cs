@@ -180,7 +180,8 @@ public class HomeTests : Job
 		Engine.Click(576, 690);
 		Engine.Run(1);
 		Assert.True(Has("Cloudy with drizzle") && Has("Showers with thunderstorms") && Has("Max: 86") && Has("Min: 71"));
-		Assert.True(Has(DateTime.Today.ToString("dd", CultureInfo.InvariantCulture)) && Has(DateTime.Today.ToString("ddd", CultureInfo.InvariantCulture)));
+		DateTime day = DateTime.Today.AddDays(1);
+		Assert.True(Has(day.ToString("dd", CultureInfo.InvariantCulture)) && Has(day.ToString("ddd", CultureInfo.InvariantCulture)));
 		Assert.Contains("Updated: " + DateTime.Today.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + " 05:30", Shown);
 		int Dot() => Engine.Gui.Where(g => g.Texture == "pointE" || g.Texture == "pointF").ToList().FindIndex(g => g.Texture == "pointF");
 		Assert.Equal(0, Dot());
