@@ -8,6 +8,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 
@@ -27,7 +28,7 @@ public sealed class ServicesHost : IDisposable {
 
 	int port;
 	string dir;
-	HttpListener listener;
+	TcpListener listener;
 	// Reports as stored: icon|lon|lat|comment|HH:mm|code.
 	List<string> reports;
 
@@ -38,16 +39,13 @@ public sealed class ServicesHost : IDisposable {
 	}
 
 	public void Start(){
-		listener = new HttpListener();
-		// A proxy-form request's host is the service's (maps.google.com, ...), which only a wildcard
-		// prefix takes; so it listens on every address of the port, 127.0.0.1 included.
-		listener.Prefixes.Add("http://*:" + port + "/");
+		listener = new TcpListener(IPAddress.Loopback, port);
 		listener.Start();
 		new Thread(serve){IsBackground = true}.Start();
 	}
 
 	public void Stop(){
-		if (listener != null) listener.Close();
+		if (listener != null) listener.Stop();
 		listener = null;
 	}
 
@@ -55,25 +53,33 @@ public sealed class ServicesHost : IDisposable {
 		Stop();
 	}
 
+	/// <summary>One request a connection: the proxy-form request line "GET http://host/path?query HTTP/1.1"
+	/// names the service; the answer is sent and the connection closed.</summary>
 	void serve(){
-		HttpListener l = listener;
+		TcpListener l = listener;
 		while (true){
-			HttpListenerContext c;
-			try { c = l.GetContext(); } catch { return; }
-			string type = "text/plain; charset=utf-8";
-			byte[] body;
-			try {
-				body = answer(c.Request.Url, ref type);
-				c.Response.StatusCode = body == null ? 404 : 200;
-			} catch (Exception e){
-				body = Encoding.UTF8.GetBytes(e.Message);
-				c.Response.StatusCode = 500;
+			TcpClient c;
+			try { c = l.AcceptTcpClient(); } catch { return; }
+			using (c)
+			using (NetworkStream n = c.GetStream()){
+				StreamReader r = new StreamReader(n, Encoding.ASCII);
+				string[] line = (r.ReadLine() ?? string.Empty).Split(' ');
+				while (!string.IsNullOrEmpty(r.ReadLine())){}
+				string type = "text/plain; charset=utf-8", status = "200 OK";
+				byte[] body;
+				Uri url;
+				try {
+					body = line.Length > 1 && Uri.TryCreate(line[1], UriKind.Absolute, out url) ? answer(url, ref type) : null;
+					if (body == null) status = "404 Not Found";
+				} catch (Exception e){
+					body = Encoding.UTF8.GetBytes(e.Message);
+					status = "500 Internal Server Error";
+				}
+				body = body ?? new byte[0];
+				byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Type: " + type + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
+				n.Write(head, 0, head.Length);
+				n.Write(body, 0, body.Length);
 			}
-			body = body ?? new byte[0];
-			c.Response.ContentType = type;
-			c.Response.ContentLength64 = body.Length;
-			c.Response.OutputStream.Write(body, 0, body.Length);
-			c.Response.Close();
 		}
 	}
 
