@@ -60,26 +60,29 @@ public sealed class ServicesHost : IDisposable {
 		while (true){
 			TcpClient c;
 			try { c = l.AcceptTcpClient(); } catch { return; }
-			using (c)
-			using (NetworkStream n = c.GetStream()){
-				StreamReader r = new StreamReader(n, Encoding.ASCII);
-				string[] line = (r.ReadLine() ?? string.Empty).Split(' ');
-				while (!string.IsNullOrEmpty(r.ReadLine())){}
-				string type = "text/plain; charset=utf-8", status = "200 OK";
-				byte[] body;
-				Uri url;
-				try {
-					body = line.Length > 1 && Uri.TryCreate(line[1], UriKind.Absolute, out url) ? answer(url, ref type) : null;
-					if (body == null) status = "404 Not Found";
-				} catch (Exception e){
-					body = Encoding.UTF8.GetBytes(e.Message);
-					status = "500 Internal Server Error";
+			// A client that hangs up early (play's port probe) only ends its own connection.
+			try {
+				using (c)
+				using (NetworkStream n = c.GetStream()){
+					StreamReader r = new StreamReader(n, Encoding.ASCII);
+					string[] line = (r.ReadLine() ?? string.Empty).Split(' ');
+					while (!string.IsNullOrEmpty(r.ReadLine())){}
+					string type = "text/plain; charset=utf-8", status = "200 OK";
+					byte[] body;
+					Uri url;
+					try {
+						body = line.Length > 1 && Uri.TryCreate(line[1], UriKind.Absolute, out url) ? answer(url, ref type) : null;
+						if (body == null) status = "404 Not Found";
+					} catch (Exception e){
+						body = Encoding.UTF8.GetBytes(e.Message);
+						status = "500 Internal Server Error";
+					}
+					body = body ?? new byte[0];
+					byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Type: " + type + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
+					n.Write(head, 0, head.Length);
+					n.Write(body, 0, body.Length);
 				}
-				body = body ?? new byte[0];
-				byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Type: " + type + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
-				n.Write(head, 0, head.Length);
-				n.Write(body, 0, body.Length);
-			}
+			} catch (IOException){}
 		}
 	}
 
