@@ -35,11 +35,11 @@ static partial class Scenes
 			estAutoCR est = Add<estAutoCR>("Est Auto CR");
 			est.back = Tex("back");
 			est.infoT = Tex("infoT");
-			est.cerrar = new GUIStyle { normal = { background = Tex("cerrar") } };
+			est.cerrar = Styled("cerrar");
 			est.infoS = string.Empty;
 			noData nd = Add<noData>("No Data");
 			nd.back = Tex("back");
-			nd.cerrar = new GUIStyle { normal = { background = Tex("cerrar") } };
+			nd.cerrar = Styled("cerrar");
 			nd.label = new GUIStyle { wordWrap = true, alignment = TextAnchor.MiddleCenter };
 			nd.message = "No hay datos disponibles en este momento. Intente de nuevo más tarde.";
 			nd.show = true;

@@ -7,7 +7,6 @@ static partial class Scenes
 {
 	static void Games()
 	{
-		GUIStyle Styled(string bg) => new GUIStyle { normal = { background = Tex(bg) } };
 		GUIStyle Wrapped() => new GUIStyle { wordWrap = true, alignment = TextAnchor.MiddleCenter };
 		GameObject MainCamera(Vector3 at, float fov)
 		{

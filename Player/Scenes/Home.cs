@@ -8,7 +8,6 @@ static partial class Scenes
 {
 	static void Home()
 	{
-		GUIStyle Styled(string bg) => new GUIStyle { normal = { background = Tex(bg) } };
 		GUIStyle Text() => new GUIStyle { wordWrap = true, alignment = TextAnchor.MiddleCenter, normal = { textColor = Color.white } };
 		orientationConfig Orientation(bool isIntro)
 		{
@@ -17,7 +16,6 @@ static partial class Scenes
 			o.isIntro = isIntro;
 			return o;
 		}
-		locations L(string place, double lat, double lon, int id) => new locations { place = place, lat = lat, lon = lon, id = id };
 
 		Engine.RegisterScene("intro", () =>
 		{
@@ -91,14 +89,7 @@ static partial class Scenes
 			s.close = Styled("close");
 
 			GameObject fore = new GameObject("Forecast");
-			fore.AddComponent<locsExtend>().locs = new[]
-			{
-				L("San José", 9.9281, -84.0907, 1), L("Alajuela", 10.0163, -84.2116, 2), L("Cartago", 9.8644, -83.9194, 3),
-				L("Heredia", 9.9981, -84.1165, 4), L("Liberia", 10.6350, -85.4377, 5), L("Puntarenas", 9.9763, -84.8384, 6),
-				L("Limón", 9.9907, -83.0360, 7), L("Quepos", 9.4307, -84.1617, 8), L("Golfito", 8.6393, -83.1654, 9),
-				L("Ciudad Quesada", 10.3238, -84.4271, 10), L("Nicoya", 10.1483, -85.4520, 11), L("Turrialba", 9.9047, -83.6837, 12),
-				L("Pérez Zeledón", 9.3725, -83.7035, 13), L("Upala", 10.8986, -85.0155, 14), L("Los Chiles", 11.0333, -84.7147, 15),
-			};
+			fore.AddComponent<locsExtend>().locs = Stations();
 			extendFore ef = fore.AddComponent<extendFore>();
 			ef.forecast = Strings(0);
 			ef.amP = Strings(0);

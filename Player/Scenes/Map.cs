@@ -6,18 +6,6 @@ using UnityEngine;
 
 static partial class Scenes
 {
-	static locations MapLoc(string place, double lat, double lon, int id) => new locations { place = place, lat = lat, lon = lon, id = id };
-
-	/// <summary>The places and station ids of the servers' data.</summary>
-	static locations[] MapCities() => new[] {
-		MapLoc("San José", 9.9281, -84.0907, 1), MapLoc("Alajuela", 10.0163, -84.2116, 2), MapLoc("Cartago", 9.8644, -83.9194, 3),
-		MapLoc("Heredia", 9.9981, -84.1165, 4), MapLoc("Liberia", 10.6350, -85.4377, 5), MapLoc("Puntarenas", 9.9763, -84.8384, 6),
-		MapLoc("Limón", 9.9907, -83.0360, 7), MapLoc("Quepos", 9.4307, -84.1617, 8), MapLoc("Golfito", 8.6393, -83.1654, 9),
-		MapLoc("Ciudad Quesada", 10.3238, -84.4271, 10), MapLoc("Nicoya", 10.1483, -85.4520, 11), MapLoc("Turrialba", 9.9047, -83.6837, 12),
-		MapLoc("Pérez Zeledón", 9.3725, -83.7035, 13), MapLoc("Upala", 10.8986, -85.0155, 14), MapLoc("Los Chiles", 11.0333, -84.7147, 15) };
-
-	static GUIStyle MapStyle(string background) => new GUIStyle { normal = { background = Tex(background) } };
-
 	/// <summary>A marker prefab kept off-scene (inactive): a small box the cursor's ray can hit.</summary>
 	static GameObject MapPrefab(string name)
 	{
@@ -65,10 +53,10 @@ static partial class Scenes
 			var scp = Add<sendComentP>("Coment Pos");
 
 			rcr.OM = api; rcr.OMTC = control; rcr.markerObject = marker; rcr.CCR = ccr; rcr.all = new List<getForecast>();
-			rcr.locs = new[] { MapLoc("Valle Central", 9.95, -84.15, 1), MapLoc("Pacífico Norte", 10.45, -85.45, 5), MapLoc("Pacífico Central", 9.75, -84.65, 6),
-				MapLoc("Pacífico Sur", 8.85, -83.35, 9), MapLoc("Zona Norte", 10.65, -84.45, 10), MapLoc("Caribe", 10.15, -83.45, 7) };
-			ccr.OM = api; ccr.OMTC = control; ccr.markerObject = marker; ccr.all = new List<getForecastC>(); ccr.locs = MapCities();
-			gcp.OM = api; gcp.OMTC = control; gcp.icons3 = icons3; gcp.close = MapStyle("close");
+			rcr.locs = new[] { Loc("Valle Central", 9.95, -84.15, 1), Loc("Pacífico Norte", 10.45, -85.45, 5), Loc("Pacífico Central", 9.75, -84.65, 6),
+				Loc("Pacífico Sur", 8.85, -83.35, 9), Loc("Zona Norte", 10.65, -84.45, 10), Loc("Caribe", 10.15, -83.45, 7) };
+			ccr.OM = api; ccr.OMTC = control; ccr.markerObject = marker; ccr.all = new List<getForecastC>(); ccr.locs = Stations();
+			gcp.OM = api; gcp.OMTC = control; gcp.icons3 = icons3; gcp.close = Styled("close");
 			scp.OM = api; scp.OMTC = control; scp.GCP = gcp; scp.icons = Texs("icons", 10); scp.icons3 = icons3;
 
 			f.api = api; f.OMTC = control; f.RCR = rcr; f.CCR = ccr; f.GCP = gcp; f.SCP = scp;
@@ -78,7 +66,7 @@ static partial class Scenes
 			f.backSat = Tex("backSat"); f.backSatI = Tex("backSatI"); f.backEfe = Tex("backEfe"); f.backEfeI = Tex("backEfeI");
 			f.buttons = Texs("buttons", 10); f.buttonsI = Texs("buttonsI", 10); f.buttonsAct = Texs("buttonsAct", 10); f.buttonsActI = Texs("buttonsActI", 10);
 			f.euro = new Font { name = "euro" }; f.td = "Día"; f.grdSym = "°"; f.maT = "Máx"; f.miT = "Mín";
-			f.footerP = Tex("footerP"); f.close = MapStyle("close"); f.labelAct = new GUIStyle();
+			f.footerP = Tex("footerP"); f.close = Styled("close"); f.labelAct = new GUIStyle();
 			f.pointE = Tex("pointE"); f.pointF = Tex("pointF"); f.helpT = Tex("helpT"); f.helpTI = Tex("helpTI");
 			f.cargandoT = Tex("cargandoT"); f.cargandoTI = Tex("cargandoTI");
 			f.mapCR = control.GetComponent<Renderer>();
@@ -91,16 +79,16 @@ static partial class Scenes
 		Engine.RegisterScene("Test", () =>
 		{
 			var marker = MapPrefab("marker");
-			var marine = new[] { MapLoc("Golfo de Papagayo", 10.55, -85.85, 5), MapLoc("Golfo de Nicoya", 9.85, -84.95, 6), MapLoc("Pacífico Central", 9.25, -84.45, 8),
-				MapLoc("Golfo Dulce", 8.55, -83.30, 9), MapLoc("Caribe Norte", 10.75, -83.55, 7), MapLoc("Caribe Sur", 9.75, -82.75, 7) };
-			var stations = MapCities();
+			var marine = new[] { Loc("Golfo de Papagayo", 10.55, -85.85, 5), Loc("Golfo de Nicoya", 9.85, -84.95, 6), Loc("Pacífico Central", 9.25, -84.45, 8),
+				Loc("Golfo Dulce", 8.55, -83.30, 9), Loc("Caribe Norte", 10.75, -83.55, 7), Loc("Caribe Sur", 9.75, -82.75, 7) };
+			var stations = Stations();
 			OnlineMapsMarker3D M3(locations l, string tagC) => new OnlineMapsMarker3D { position = new Vector2((float)l.lon, (float)l.lat), prefab = marker, label = l.place, tagC = tagC };
-			var markers = marine.Select(l => M3(l, "mar")).Concat(stations.Select(l => M3(l, "info"))).Append(M3(MapLoc("Alerta amarilla", 10.4, -83.9, 0), "alert"));
+			var markers = marine.Select(l => M3(l, "mar")).Concat(stations.Select(l => M3(l, "info"))).Append(M3(Loc("Alerta amarilla", 10.4, -83.9, 0), "alert"));
 			var control = MapView(markers.ToArray());
 
 			var mcr = Add<marineCR>("marineCR");
 			mcr.OM = control.GetComponent<OnlineMaps>(); mcr.locs = marine; mcr.fondo = Tex("fondo"); mcr.markerTexture = Tex("markerTexture");
-			mcr.button = new GUIStyle(); mcr.button2 = new GUIStyle(); mcr.cerrar = MapStyle("cerrar"); mcr.f = new Font { name = "f" };
+			mcr.button = new GUIStyle(); mcr.button2 = new GUIStyle(); mcr.cerrar = Styled("cerrar"); mcr.f = new Font { name = "f" };
 			mcr.info = new[] {
 				new infoM { condicion = "Mar picado, vientos fuertes", viento = "15-25", oleaje = "4-6", temperatura = "27" },
 				new infoM { condicion = "Mar rizado", viento = "5-10", oleaje = "1-3", temperatura = "29" },
@@ -116,7 +104,7 @@ static partial class Scenes
 			Add<showAlert>("Alerta amarilla").mensaje = "Alerta amarilla: lluvias intensas en el Caribe y la Zona Norte por el paso de una onda tropical.";
 
 			var f2 = Add<footer2>("footer2");
-			f2.back = Tex("back"); f2.backI = Tex("backI"); f2.cargandoT = Tex("cargandoT"); f2.cargandoTI = Tex("cargandoTI"); f2.close = MapStyle("close");
+			f2.back = Tex("back"); f2.backI = Tex("backI"); f2.cargandoT = Tex("cargandoT"); f2.cargandoTI = Tex("cargandoTI"); f2.close = Styled("close");
 		});
 	}
 }
