@@ -7,8 +7,6 @@ using Xunit;
 
 public class GamesTests : Job
 {
-	static bool Drawn(string texture) => Engine.Gui.Any(g => g.Texture == texture);
-	static bool Has(string text) => Engine.Gui.Any(g => g.Text == text);
 	static void Center(Rect r) => Engine.Click(r.x + r.width / 2, r.y + r.height / 2);
 	static Vector3 At(GameObject g) => g.transform.position;
 	static void Choose(string option) { Press(option); Engine.Frame(); }

@@ -48,6 +48,10 @@ public abstract class Job
 	/// <summary>The recorded GUI texts and texture names of the last frame, one a line.</summary>
 	protected static string Shown => string.Join("\n", Engine.Gui.Select(g => g.Text + " " + g.Texture));
 
+	protected static bool Has(string text) => Engine.Gui.Any(g => g.Text == text);
+	/// <summary>A texture drawn whose name is, or ends with, the one given (a downloaded one is named after its URL).</summary>
+	protected static bool Drawn(string texture) => Engine.Gui.Any(g => g.Texture != null && g.Texture.EndsWith(texture));
+
 	/// <summary>Clicks the centre of the first recorded item whose text or texture is the one given.</summary>
 	protected static void Press(string textOrTexture)
 	{

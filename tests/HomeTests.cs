@@ -15,8 +15,6 @@ public class HomeTests : Job
 		Load("main_menu", seconds);
 	}
 
-	static bool Has(string text) => Engine.Gui.Any(g => g.Text == text);
-	static bool Drawn(string texture) => Engine.Gui.Any(g => g.Texture == texture);
 	static Engine.GuiItem Item(string texture) => Engine.Gui.First(g => g.Texture == texture);
 
 	/// <summary>Opens the home menu with its handle and waits for the slide.</summary>

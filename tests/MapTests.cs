@@ -25,8 +25,6 @@ public class MapTests : Job
 
 	static void Hover(string label) { Vector2 p = At(label); Engine.Move(p.x, p.y); }
 	static void ClickOn(string label) { Vector2 p = At(label); Engine.Click(p.x, p.y); }
-	static bool Has(string text) => Engine.Gui.Any(g => g.Text == text);
-	static bool Drawn(string texture) => Engine.Gui.Any(g => g.Texture != null && g.Texture.EndsWith(texture));
 	/// <summary>A label of the forecast panel on the right (the tooltip sits beside the cursor on the map).</summary>
 	static bool Panel(string text) => Engine.Gui.Any(g => g.Text == text && g.Rect.x > 850);
 	/// <summary>The filled page dot.</summary>
