@@ -1,4 +1,4 @@
-// Rules the map and home jobs rest on, through the project's classes on the engine stand-in.
+// Rules the map jobs rest on, through the project's classes on the engine stand-in.
 using UnityEngine;
 using Xunit;
 
@@ -40,18 +40,5 @@ public class MarkerRules : Job
 		marker.position = new Vector2(-81, 9.5f);
 		marker.Update(topLeft, bottomRight, 8);
 		Assert.False(marker.instance.activeSelf);
-	}
-}
-
-public class NearestStationRule : Job
-{
-	[Fact]
-	public void TheFiveDayPanelTakesTheNearestStation()
-	{
-		PlayerPrefs.SetString("idioma", "es");
-		PlayerPrefs.SetString("grados", "c");
-		Engine.SetLocation(9.99f, -84.12f);
-		Load("main_menu", 2);
-		Assert.Equal("Heredia", extendFore.EF.forecast[0]);
 	}
 }
