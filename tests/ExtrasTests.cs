@@ -120,13 +120,27 @@ public class GuiTextureMapJob : Job
 		Load("extras");
 		OnlineMaps map = Object.FindObjectOfType<OnlineMaps>();
 		Rect r = map.guiTexture.GetScreenRect();
-		Vector2 tl = map.topLeftPosition, br = map.bottomRightPosition;
-		float x = r.x + (-84.0833f - tl.x) / (br.x - tl.x) * r.width;
-		float y = Screen.height - (r.y + (9.9333f - br.y) / (tl.y - br.y) * r.height);
-		Engine.Move(x, y - 20);
+		Vector2 tl = OnlineMapsUtils.LatLongToTilef(map.topLeftPosition, 7), br = OnlineMapsUtils.LatLongToTilef(map.bottomRightPosition, 7);
+		Vector2 m = OnlineMapsUtils.LatLongToTilef(new Vector2(-84.0833f, 9.9333f), 7);
+		float x = r.x + (m.x - tl.x) / (br.x - tl.x) * r.width;
+		float y = Screen.height - (r.y + (br.y - m.y) / (br.y - tl.y) * r.height);
+		Engine.Move(x, y - 0.25f);
 		Assert.Contains("San José", Shown);
 		Engine.Move(x, y + 20);
 		Assert.DoesNotContain("San José", Shown);
+	}
+
+	[Fact]
+	public void WithoutAGUITextureTheControlRemovesItselfBeforeItsFirstFrame()
+	{
+		Load("extras");
+		GameObject map = new GameObject("No Texture");
+		map.AddComponent<OnlineMaps>();
+		map.AddComponent<OnlineMapsGUITextureControl>();
+		Engine.Frame();
+		Assert.Contains("Can not find GUITexture.", Engine.Printed);
+		Assert.DoesNotContain(Engine.Printed, l => l.Contains("Exception"));
+		Assert.Null(map.GetComponent<OnlineMapsGUITextureControl>());
 	}
 
 	[Fact]

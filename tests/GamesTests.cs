@@ -55,7 +55,11 @@ public class GamesTests : Job
 		PlayerPrefs.SetString("grados", "f");
 		Load("calculadora");
 		Press("buttonInsI");
-		Number("2");
+		Number("2,5");
+		Center(Engine.Gui.Last(g => g.Kind == "Button" && g.Text == "2,5").Rect);
+		Engine.Key(KeyCode.Backspace);
+		Engine.Key(KeyCode.Backspace);
+		Engine.Key(KeyCode.Return);
 		Number("17000");
 		Choose("No");
 		Assert.True(Has("How many kilometres do you travel by bus a day?"));

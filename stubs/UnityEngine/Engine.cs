@@ -84,6 +84,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			SetCulture();
+			DestroyDue();
 			Time.frames++;
 			Time.delta = (float)(1 / 30.0 * Time.timeScale);
 			Time.now += 1 / 30.0 * Time.timeScale;
@@ -224,9 +225,7 @@ namespace UnityEngine
 
 		static void EndOfFrame()
 		{
-			var due = destroyQueue.Where(d => d.Value <= Time.now + 1e-7).ToList();
-			destroyQueue.RemoveAll(d => d.Value <= Time.now + 1e-7);
-			foreach (var d in due) DestroyNow(d.Key);
+			DestroyDue();
 			Input.down.Clear();
 			Input.up.Clear();
 			Input.scroll = 0;
@@ -306,6 +305,15 @@ namespace UnityEngine
 		internal static void QueueDestroy(Object obj, float t)
 		{
 			if (obj) destroyQueue.Add(new KeyValuePair<Object, double>(obj, Time.now + t));
+		}
+
+		// The destroys that are due: at the end of a frame, and before the next one for those asked for between frames
+		// (a scene's Awake/OnEnable, the host), so what they destroy gets no Start or Update.
+		static void DestroyDue()
+		{
+			var due = destroyQueue.Where(d => d.Value <= Time.now + 1e-7).ToList();
+			destroyQueue.RemoveAll(d => d.Value <= Time.now + 1e-7);
+			foreach (var d in due) DestroyNow(d.Key);
 		}
 
 		internal static void DestroyNow(Object obj)
@@ -399,11 +407,9 @@ namespace UnityEngine
 		static void Press(KeyCode k)
 		{
 			if (Input.held.Add(k)) Input.down.Add(k);
-			if (k == KeyCode.Return || k == KeyCode.KeypadEnter)
-			{
-				TouchScreenKeyboard kb = keyboards.LastOrDefault(x => x.active && !x.done);
-				if (kb != null) { kb.done = true; kb.active = false; }
-			}
+			TouchScreenKeyboard kb = keyboards.LastOrDefault(x => x.active && !x.done);
+			if (kb != null && (k == KeyCode.Return || k == KeyCode.KeypadEnter)) { kb.done = true; kb.active = false; }
+			if (kb != null && k == KeyCode.Backspace && kb.text.Length > 0) kb.text = kb.text.Remove(kb.text.Length - 1);
 		}
 
 		static void Release(KeyCode k)

@@ -315,7 +315,8 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		internal static System.Random rng = new System.Random(1);
+		// Seeded from the clock on each start, as the engine does; Engine.Reset seeds it for tests.
+		internal static System.Random rng = new System.Random();
 		internal static int seed { set { rng = new System.Random(value); } }
 		// int: max exclusive (min when max <= min); float: both ends included.
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }

@@ -86,7 +86,7 @@ public class OnlineMaps : MonoBehaviour
 	}
 
 	// Inverse of OnlineMapsUtils.LatLongToTilef.
-	private static Vector2 TileToLatLong(Vector2 tile, int zoom)
+	internal static Vector2 TileToLatLong(Vector2 tile, int zoom)
 	{
 		double n = 1 << zoom;
 		double lon = tile.x / n * 360 - 180;

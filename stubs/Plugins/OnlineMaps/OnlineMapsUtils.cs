@@ -47,15 +47,15 @@ public static class OnlineMapsUtils
 
 	/// <summary>
 	/// The point's place in the texture's screen rect (bottom-left origin) taken linearly
-	/// between the map's corners.
+	/// between the map's corners in tile coordinates, then back to lon/lat.
 	/// </summary>
 	public static Vector2 GetCoordsFromGUITexture(OnlineMaps api, GUITexture gt, Vector2 point)
 	{
 		Rect r = gt.GetScreenRect();
 		float fx = (point.x - r.x) / r.width;
 		float fy = (point.y - r.y) / r.height;
-		Vector2 tl = api.topLeftPosition;
-		Vector2 br = api.bottomRightPosition;
-		return new Vector2(tl.x + fx * (br.x - tl.x), br.y + fy * (tl.y - br.y));
+		Vector2 tl = LatLongToTilef(api.topLeftPosition, api.zoom);
+		Vector2 br = LatLongToTilef(api.bottomRightPosition, api.zoom);
+		return OnlineMaps.TileToLatLong(new Vector2(tl.x + fx * (br.x - tl.x), br.y + fy * (tl.y - br.y)), api.zoom);
 	}
 }
