@@ -72,10 +72,13 @@ public class getComentsPos : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Forgets the reports and their objects; the caller removes the markers.
+	/// Forgets the reports and their objects, closing an open one first so the map is freed;
+	/// the caller removes the markers.
 	/// </summary>
 	public void clear(){
 		for(int i = 0; i < views.Count; i++){
+			viewComentsP v = views[i].GetComponent<viewComentsP>();
+			if (v.show) v.showC();
 			Destroy(views[i]);
 		}
 		views.Clear();

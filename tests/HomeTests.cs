@@ -166,7 +166,7 @@ public class HomeTests : Job
 		Assert.Contains(DateTime.Now.ToString("MMMM yyyy", CultureInfo.InvariantCulture), Shown);
 		Engine.Click(576, 690);
 		Engine.Run(1);
-		Assert.True(Has("Max: 78") && Has("Min: 62"));
+		Assert.True(Has("Max: 75") && Has("Min: 60"));
 	}
 
 	[Fact]
@@ -174,10 +174,10 @@ public class HomeTests : Job
 	{
 		Engine.SetLocation(9.99f, -83.04f);
 		Home("en", "f", 2);
-		Assert.False(Has("Max: 86"));
+		Assert.False(Has("Max: 82"));
 		Engine.Click(576, 690);
 		Engine.Run(1);
-		Assert.True(Has("Cloudy with drizzle") && Has("Showers with thunderstorms") && Has("Max: 86") && Has("Min: 71"));
+		Assert.True(Has("Scattered showers") && Has("Scattered rain") && Has("Max: 82") && Has("Min: 69"));
 		DateTime day = DateTime.Today.AddDays(1);
 		Assert.True(Has(day.ToString("dd", CultureInfo.InvariantCulture)) && Has(day.ToString("ddd", CultureInfo.InvariantCulture)));
 		Assert.Contains("Updated: " + DateTime.Today.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + " 05:30", Shown);

@@ -47,6 +47,7 @@ public class MapTests : Job
 	{
 		Map(seconds: 0.5f);
 		Assert.True(Drawn("cargandoTI"));
+		Assert.Equal("mapR", Control.renderer.material.name);
 		Engine.Run(1.5f);
 		Assert.False(Drawn("cargandoTI"));
 		Assert.True(Panel("Valle Central"));
@@ -59,11 +60,11 @@ public class MapTests : Job
 		Engine.Drag(1100, 550, 950, 550);
 		Engine.Run(1.2f);
 		Assert.Equal(1, Dot);
-		Assert.Contains("AM: Sunny and hot\n\nPM: Clear skies\n\nMax: 33        Min: 23", Shown);
+		Assert.Contains("AM: Sunny and windy\n\nPM: Partly cloudy\n\nMax: 34        Min: 22", Shown);
 		Engine.Key(KeyCode.LeftArrow);
 		Engine.Run(1.2f);
 		Assert.Equal(2, Dot);
-		Assert.Contains("AM: Sunny and windy\n\nPM: Partly cloudy\n\nMax: 34        Min: 22", Shown);
+		Assert.Contains("AM: Clear skies\n\nPM: Isolated showers\n\nMax: 33        Min: 23", Shown);
 		Engine.Key(KeyCode.RightArrow);
 		Engine.Run(1.2f);
 		Assert.Equal(1, Dot);
@@ -92,10 +93,11 @@ public class MapTests : Job
 		Assert.True(Has("Comentario") && Has("Sol y cielo despejado en el centro"));
 		Tap("close");
 		Assert.False(Has("Comentario"));
+		ClickOn("07:45 #1");
 
 		Engine.SetLocation(10.635f, -85.4377f);
 		SendReport();
-		Assert.False(Drawn("icons[4]"));
+		Assert.False(Drawn("icons[4]") || Has("Comentario") || Control.dont);
 		Assert.Equal(stored + 1, Reports.Length);
 		Assert.Matches(@"^4\|-85\.437\d*\|10\.63\d*\|\|\d\d:\d\d\|\w{12}$", Reports.Last());
 		OnlineMapsMarker3D added = Control.markers3D.Last();

@@ -72,6 +72,7 @@ static partial class Scenes
 			f.mapCR = control.GetComponent<Renderer>();
 			f.mapR = new Material(Shader.Find("Diffuse")) { name = "mapR", mainTexture = Tex("mapR") };
 			f.mapC = new Material(Shader.Find("Diffuse")) { name = "mapC", mainTexture = Tex("mapC") };
+			f.mapCR.material = f.mapR;
 			f.efeText = new[] { "Salida", "Puesta" }; f.efeTextI = new[] { "Rise", "Set" };
 			f.infoEfe = new string[6]; f.moonLaps = Texs("moonLaps", 8);
 		});

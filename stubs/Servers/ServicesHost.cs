@@ -247,7 +247,7 @@ public sealed class ServicesHost : IDisposable {
 	}
 
 	/// <summary>The 29 fields: station, issue date, five day labels, province, lat, lon, then per day
-	/// "am: ..; pm: ..", max, min and (days 0-3) rain %. Day 0 is the day after the issue date.</summary>
+	/// "am: ..; pm: ..", max, min and (the first four) rain %: the data's days 1-5, from the day after the issue date.</summary>
 	string forecast(string id, int l){
 		string[] s = station(id);
 		if (s == null) return null;
@@ -260,11 +260,11 @@ public sealed class ServicesHost : IDisposable {
 		f.Add(s[3]);
 		f.Add(s[4]);
 		List<string[]> ds = days(id);
-		for (int i = 0; i < 5; i++){
+		for (int i = 1; i <= 5; i++){
 			f.Add("am: " + ds[i][5 + 2 * l] + "; pm: " + ds[i][6 + 2 * l]);
 			f.Add(ds[i][2]);
 			f.Add(ds[i][3]);
-			if (i < 4) f.Add(ds[i][4]);
+			if (i < 5) f.Add(ds[i][4]);
 		}
 		return string.Concat(f.Select(x => x + "|"));
 	}
