@@ -24,6 +24,7 @@ static class Program
 				case "click": Engine.Click(n[0], n[1]); break;
 				case "move": Engine.Move(n[0], n[1]); break;
 				case "drag": Engine.Drag(n[0], n[1], n[2], n[3]); break;
+				case "scroll": Engine.Scroll(n[0]); break;
 				case "key": Engine.Key(Enum.Parse<KeyCode>(rest, true)); break;
 				case "hold": Engine.Hold(Enum.Parse<KeyCode>(a[1].Split(' ')[0], true), n[1]); break;
 				case "type": Engine.Type(rest); break;

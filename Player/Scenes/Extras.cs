@@ -63,6 +63,40 @@ static partial class Scenes
 				new OnlineMapsMarker { label = "Puntarenas", position = new Vector2(-84.8333f, 9.9763f), texture = pin },
 			};
 			mapTexture.gameObject.AddComponent<OnlineMapsGUITextureControl>();
+
+			// The calls that other scripts make of these library scripts, as a short example.
+			GameObject anchored = GameObject.CreatePrimitive(PrimitiveType.Cube);
+			anchored.name = "Anchored Cube";
+			ExtrasKeys keys = anchored.AddComponent<ExtrasKeys>();
+			keys.fade = GameObject.Find("Fade Textures");
+			keys.marine = Marine(map);
 		});
+	}
+}
+
+/// <summary>
+/// The example's caller of the library scripts in scene extras: at Start it places its object at the
+/// upper right corner (ScreenPlacementExtension); D opens a native dialog and prints its answer, F
+/// sends the fade a new background, M adds the marine areas to the map (marineCR.createAll).
+/// </summary>
+class ExtrasKeys : MonoBehaviour
+{
+	public GameObject fade;
+	public marineCR marine;
+	int backgrounds;
+
+	void Start()
+	{
+		gameObject.ScreenPlacement(ScreenPosition.UpperRight, new Vector2(60, 60));
+	}
+
+	void Update()
+	{
+		if (Input.GetKeyDown(KeyCode.D))
+			AndroidDialog.Create("Alerta", "¿Desea recibir las alertas del tiempo?").OnComplete = r => print("OnComplete: " + r);
+		if (Input.GetKeyDown(KeyCode.F))
+			fade.SendMessage("NewBackground", new Texture2D(1024, 768) { name = "fondo" + ++backgrounds });
+		if (Input.GetKeyDown(KeyCode.M))
+			marine.createAll();
 	}
 }

@@ -36,6 +36,25 @@ static partial class Scenes
 		return control;
 	}
 
+	static locations[] MarineAreas() => new[] { Loc("Golfo de Papagayo", 10.55, -85.85, 5), Loc("Golfo de Nicoya", 9.85, -84.95, 6), Loc("Pacífico Central", 9.25, -84.45, 8),
+		Loc("Golfo Dulce", 8.55, -83.30, 9), Loc("Caribe Norte", 10.75, -83.55, 7), Loc("Caribe Sur", 9.75, -82.75, 7) };
+
+	/// <summary>The marine areas' forecasts (scene Test), on the map api.</summary>
+	static marineCR Marine(OnlineMaps api)
+	{
+		var mcr = Add<marineCR>("marineCR");
+		mcr.OM = api; mcr.locs = MarineAreas(); mcr.fondo = Tex("fondo"); mcr.markerTexture = Tex("markerTexture");
+		mcr.button = new GUIStyle(); mcr.button2 = new GUIStyle(); mcr.cerrar = Styled("cerrar"); mcr.f = new Font { name = "f" };
+		mcr.info = new[] {
+			new infoM { condicion = "Mar picado, vientos fuertes", viento = "15-25", oleaje = "4-6", temperatura = "27" },
+			new infoM { condicion = "Mar rizado", viento = "5-10", oleaje = "1-3", temperatura = "29" },
+			new infoM { condicion = "Mar moderado, aguaceros aislados", viento = "8-12", oleaje = "3-5", temperatura = "29" },
+			new infoM { condicion = "Mar en calma", viento = "3-8", oleaje = "1-2", temperatura = "30" },
+			new infoM { condicion = "Mar moderado, lluvias", viento = "10-18", oleaje = "4-7", temperatura = "27" },
+			new infoM { condicion = "Mar picado, lluvias", viento = "12-20", oleaje = "5-8", temperatura = "27" } };
+		return mcr;
+	}
+
 	static void Map()
 	{
 		Engine.RegisterScene("mapa2", () =>
@@ -80,23 +99,13 @@ static partial class Scenes
 		Engine.RegisterScene("Test", () =>
 		{
 			var marker = MapPrefab("marker");
-			var marine = new[] { Loc("Golfo de Papagayo", 10.55, -85.85, 5), Loc("Golfo de Nicoya", 9.85, -84.95, 6), Loc("Pacífico Central", 9.25, -84.45, 8),
-				Loc("Golfo Dulce", 8.55, -83.30, 9), Loc("Caribe Norte", 10.75, -83.55, 7), Loc("Caribe Sur", 9.75, -82.75, 7) };
+			var marine = MarineAreas();
 			var stations = Stations();
 			OnlineMapsMarker3D M3(locations l, string tagC) => new OnlineMapsMarker3D { position = new Vector2((float)l.lon, (float)l.lat), prefab = marker, label = l.place, tagC = tagC };
 			var markers = marine.Select(l => M3(l, "mar")).Concat(stations.Select(l => M3(l, "info"))).Append(M3(Loc("Alerta amarilla", 10.4, -83.9, 0), "alert"));
 			var control = MapView(markers.ToArray());
 
-			var mcr = Add<marineCR>("marineCR");
-			mcr.OM = control.GetComponent<OnlineMaps>(); mcr.locs = marine; mcr.fondo = Tex("fondo"); mcr.markerTexture = Tex("markerTexture");
-			mcr.button = new GUIStyle(); mcr.button2 = new GUIStyle(); mcr.cerrar = Styled("cerrar"); mcr.f = new Font { name = "f" };
-			mcr.info = new[] {
-				new infoM { condicion = "Mar picado, vientos fuertes", viento = "15-25", oleaje = "4-6", temperatura = "27" },
-				new infoM { condicion = "Mar rizado", viento = "5-10", oleaje = "1-3", temperatura = "29" },
-				new infoM { condicion = "Mar moderado, aguaceros aislados", viento = "8-12", oleaje = "3-5", temperatura = "29" },
-				new infoM { condicion = "Mar en calma", viento = "3-8", oleaje = "1-2", temperatura = "30" },
-				new infoM { condicion = "Mar moderado, lluvias", viento = "10-18", oleaje = "4-7", temperatura = "27" },
-				new infoM { condicion = "Mar picado, lluvias", viento = "12-20", oleaje = "5-8", temperatura = "27" } };
+			Marine(control.GetComponent<OnlineMaps>());
 			foreach (var s in stations)
 			{
 				var info = Add<showInfo>(s.place);
