@@ -47,21 +47,21 @@ public class ScreenFittingJob : Job
 
 public class BlurJob : Job
 {
-	static float Shown() => float.Parse(Engine.Gui.Single(g => g.Kind == "TextArea").Text.Split(": ").Last(), CultureInfo.InvariantCulture);
+	static float ShownBlur() => float.Parse(Engine.Gui.Single(g => g.Kind == "TextArea").Text.Split(": ").Last(), CultureInfo.InvariantCulture);
 
 	[Fact]
 	public void UpAndDownMoveTheBlurWithinZeroAndTwenty()
 	{
 		Load("extras");
 		Engine.Hold(KeyCode.UpArrow, 3);
-		Assert.Equal(3, Shown(), 0.05f);
-		Assert.Equal(Shown(), GameObject.Find("Blur Plane").renderer.material.GetFloat("_blurSizeXY"));
+		Assert.Equal(3, ShownBlur(), 0.05f);
+		Assert.Equal(ShownBlur(), GameObject.Find("Blur Plane").renderer.material.GetFloat("_blurSizeXY"));
 		Engine.Hold(KeyCode.DownArrow, 1);
-		Assert.Equal(2, Shown(), 0.05f);
+		Assert.Equal(2, ShownBlur(), 0.05f);
 		Engine.Hold(KeyCode.UpArrow, 20);
-		Assert.Equal(20, Shown());
+		Assert.Equal(20, ShownBlur());
 		Engine.Hold(KeyCode.DownArrow, 25);
-		Assert.Equal(0, Shown());
+		Assert.Equal(0, ShownBlur());
 	}
 }
 
