@@ -39,7 +39,7 @@ static partial class Scenes
 	static locations[] MarineAreas() => new[] { Loc("Golfo de Papagayo", 10.55, -85.85, 5), Loc("Golfo de Nicoya", 9.85, -84.95, 6), Loc("Pacífico Central", 9.25, -84.45, 8),
 		Loc("Golfo Dulce", 8.55, -83.30, 9), Loc("Caribe Norte", 10.75, -83.55, 7), Loc("Caribe Sur", 9.75, -82.75, 7) };
 
-	/// <summary>The marine areas' forecasts (scene Test), on the map api.</summary>
+	/// <summary>The marine areas' forecasts on the map api (scenes Test and extras).</summary>
 	static marineCR Marine(OnlineMaps api)
 	{
 		var mcr = Add<marineCR>("marineCR");
