@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class calculatorGUI : MonoBehaviour 
@@ -78,7 +79,7 @@ public class calculatorGUI : MonoBehaviour
 		
 		private string contaminante;
 		
-		private float fare;
+		private float fare = 32;
 		
 		TouchScreenKeyboard keyboard;
 		TouchScreenKeyboard keyboard2;
@@ -292,9 +293,10 @@ public class calculatorGUI : MonoBehaviour
 				
 				GUI.BeginGroup (r);
 				
-				// nPreg is 1-based and picks the question, while quest is indexed from 0. Text
-				// answers go through int.Parse, which throws on empty or non-numeric input, for
-				// example "2,5" or a blank field.
+				// nPreg is 1-based and picks the question, while quest is indexed from 0. A text
+				// answer that is blank or not a number is not applied: the field clears and the
+				// question waits. People must be a whole number above 0; amounts may have a
+				// decimal comma or point, for example "2,5".
 				if (nPreg == 1)
 				{
 						GUI.Label(new Rect(r.width / 5.5f, r.height / 25f , r.width / 1.415f ,r.height / 7.5f), quest[nPreg - 1].pregunta, label);
@@ -313,7 +315,9 @@ public class calculatorGUI : MonoBehaviour
 								if (keyboard.done)
 								{
 										keyboard.active = false;
-										cal1(int.Parse(ans));
+										int p;
+										if (int.TryParse(ans, out p) && p > 0)
+												cal1(p);
 										ans = string.Empty;
 								}
 						}
@@ -334,7 +338,9 @@ public class calculatorGUI : MonoBehaviour
 								if (keyboard2.done)
 								{
 										keyboard2.active = false;
-										cal2(int.Parse(ans));
+										float v;
+										if (float.TryParse(ans.Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out v))
+												cal2(v);
 										ans = string.Empty;
 								}
 						}
@@ -384,7 +390,9 @@ public class calculatorGUI : MonoBehaviour
 								if (keyboard3.done)
 								{
 										keyboard3.active = false;
-										cal5(int.Parse(ans));
+										float v;
+										if (float.TryParse(ans.Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out v))
+												cal5(v);
 										ans = string.Empty;
 								}
 						}
@@ -405,7 +413,9 @@ public class calculatorGUI : MonoBehaviour
 								if (keyboard4.done)
 								{
 										keyboard4.active = false;
-										cal6(int.Parse(ans));
+										float v;
+										if (float.TryParse(ans.Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out v))
+												cal6(v);
 										ans = string.Empty;
 								}
 						}
@@ -439,7 +449,9 @@ public class calculatorGUI : MonoBehaviour
 								if (keyboard5.done)
 								{
 										keyboard5.active = false;
-										cal8(int.Parse(ans));
+										float v;
+										if (float.TryParse(ans.Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out v))
+												cal8(v);
 										ans = string.Empty;
 								}
 						}
@@ -670,8 +682,8 @@ public class calculatorGUI : MonoBehaviour
 		void cal2(float c)
 		{
 				// This computes monthly consumption ÷ 85 × 0.0771 ÷ 1000, per person, times 12
-				// months. With 170 and 2 people: 2 × 0.0771 / 1000 / 2 × 12 ≈ 0.000925 t. personas
-				// of 0 gives infinity or NaN.
+				// months. With 170 and 2 people: 2 × 0.0771 / 1000 / 2 × 12 ≈ 0.000925 t. Question 1
+				// accepts no personas of 0.
 				float calc = c / 85;
 				
 				calc = calc * 0.0771f;

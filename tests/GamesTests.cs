@@ -29,7 +29,7 @@ public class GamesTests : Job
 		Press("buttonIns");
 		Assert.True(Has("¿Cuántas personas viven en su casa?"));
 		Number("2");
-		Number("17000");
+		Number("17000,5");
 		Choose("Sí");
 		Choose("Gasolina");
 		Number("20000");
@@ -55,8 +55,12 @@ public class GamesTests : Job
 		PlayerPrefs.SetString("grados", "f");
 		Load("calculadora");
 		Press("buttonInsI");
+		Number("");
 		Number("2,5");
-		Center(Engine.Gui.Last(g => g.Kind == "Button" && g.Text == "2,5").Rect);
+		Assert.True(Has("How many people live in your home?"));
+		Assert.DoesNotContain(Engine.Printed, l => l.StartsWith("FormatException"));
+		Center(Engine.Gui.Last(g => g.Kind == "Button" && g.Rect.y > 150 && g.Rect.x > 400 && g.Text == "").Rect);
+		Engine.Type("2,5");
 		Engine.Key(KeyCode.Backspace);
 		Engine.Key(KeyCode.Backspace);
 		Engine.Key(KeyCode.Return);
