@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Geocodes free-text searches, then passes the search text on to apiTemp2 for place-ID lookup.
@@ -34,8 +35,8 @@ public class apiTemp : MonoBehaviour {
 	
     public void FindLocation(string search, OnFindLocationHandler callback){
         OnFindLocation = callback;
-        // A new call replaces any pending request and callback. Only spaces become '+'.
-        locationWWW = new WWW("http://maps.google.com/maps/api/geocode/xml?sensor=false&address="+search.Replace(" ", "+"));
+        // A new call replaces any pending request and callback. The text is escaped, spaces as '+'.
+        locationWWW = new WWW("http://maps.google.com/maps/api/geocode/xml?sensor=false&address="+WWW.EscapeURL(search));
     }
 	
 	public void FindLocation(string search){
@@ -66,8 +67,8 @@ public class apiTemp : MonoBehaviour {
             if(lngNode == null || latNode == null){
                 return;
             }
-            float lon = float.Parse(lngNode.InnerText);
-            float lat = float.Parse(latNode.InnerText);
+            float lon = float.Parse(lngNode.InnerText, CultureInfo.InvariantCulture);
+            float lat = float.Parse(latNode.InnerText, CultureInfo.InvariantCulture);
 			
 			// Reached only when both lat and lng parse. Any failure ends silently with no lookup.
 			api.FindWoeid(res);

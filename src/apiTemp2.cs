@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Xml;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Chain: coordinates to Google reverse geocode, formatted address to YQL place ID, ID to the
@@ -69,7 +70,7 @@ public class apiTemp2 : MonoBehaviour {
 
     public void FindLocation(float lat, float lon, OnFindLocationHandler callback){
         OnFindLocation = callback;
-        locationWWW = new WWW("http://maps.google.com/maps/api/geocode/xml?sensor=false&latlng=" + lat + "," + lon);
+        locationWWW = new WWW("http://maps.google.com/maps/api/geocode/xml?sensor=false&latlng=" + lat.ToString(CultureInfo.InvariantCulture) + "," + lon.ToString(CultureInfo.InvariantCulture));
     }
 
     public void FindWoeid(string city, OnFindWoeidHandler callback){
@@ -103,7 +104,9 @@ public class apiTemp2 : MonoBehaviour {
 			citC = checkname(citC, findLocationResponse);
 			print (citC);
             FindWoeid(citC);
-        }catch{}
+        }catch{
+			mainMenu.MM.fail = true;
+		}
     }
 	
 	/// <summary>
@@ -194,7 +197,9 @@ public class apiTemp2 : MonoBehaviour {
 			}else{
 				StartCoroutine(tempSearch.TS.getT(a));
 			}
-        }catch{}
+        }catch{
+			mainMenu.MM.fail = true;
+		}
     }
 
     // Update is called once per frame

@@ -47,8 +47,10 @@ public class extendFore : MonoBehaviour
     IEnumerator Start()
     {
         Input.location.Start();
-        // Location is read right after Start, with no wait, so it may still be zero; the zero case
-        // below falls back to station id 1.
+        // Location is read once the service has started. With no fix it is still zero, and the
+        // zero case below falls back to station id 1.
+        while (Input.location.status == LocationServiceStatus.Initializing)
+            yield return 0;
         float lon = Input.location.lastData.longitude;
         float lat = Input.location.lastData.latitude;
 
@@ -126,10 +128,9 @@ public class extendFore : MonoBehaviour
     {
         y2P = Screen.height / 1.085f;
     }
-    void FixedUpdate()
+    void Update()
     {
-        // FixedUpdate may run more or less often than once per frame, so a GetKeyDown can be
-        // missed or counted twice.
+        // Read once per frame, so each GetKeyDown is seen exactly once.
         float dir = Input.GetAxis("Mouse Y");
         if (Input.GetKeyDown(KeyCode.Mouse0))
         {
@@ -169,8 +170,8 @@ public class extendFore : MonoBehaviour
                 if (dir < 0 && Input.GetKey(KeyCode.Mouse0))
                 {
                     movement = Input.mousePosition - last;
-                    // A magnitude is never negative, so any downward drag passes this check.
-                    if (!isMoving && movement.magnitude >= -30)
+                    // A downward drag must also move at least 30 pixels.
+                    if (!isMoving && movement.magnitude >= 30)
                     {
                         if (y > 0)
                         {
@@ -371,10 +372,10 @@ public class extendFore : MonoBehaviour
             {
                 for (int i = 0; i < 5; i++)
                 {
-                    // Integer maths truncates toward zero, e.g. 21 °C -> 21*9/5 = 37 + 32 = 69 °F,
-                    // and -3 -> -5 + 32 = 27. int.Parse throws on text that is not a number.
-                    forecast[i * 4 + 11] = ((int.Parse(forecast[i * 4 + 11]) * 9 / 5) + 32).ToString();
-                    forecast[i * 4 + 12] = ((int.Parse(forecast[i * 4 + 12]) * 9 / 5) + 32).ToString();
+                    // Rounded to the nearest degree, e.g. 21 °C -> 37.8 + 32 = 70 °F, and -3 ->
+                    // -5.4 + 32 = 27. int.Parse throws on text that is not a number.
+                    forecast[i * 4 + 11] = (Mathf.RoundToInt(int.Parse(forecast[i * 4 + 11]) * 9 / 5f) + 32).ToString();
+                    forecast[i * 4 + 12] = (Mathf.RoundToInt(int.Parse(forecast[i * 4 + 12]) * 9 / 5f) + 32).ToString();
                 }
             }
             for (int i = 0; i < 5; i++)
@@ -419,9 +420,11 @@ public class extendFore : MonoBehaviour
             }
             for (int i = 0; i < amP.Count; i++)
             {
-                // Capitalises the first letter. An empty half would throw here.
-                amP[i] = Char.ToUpper(amP[i][0]) + amP[i].Substring(1);
-                pmP[i] = Char.ToUpper(pmP[i][0]) + pmP[i].Substring(1);
+                // Capitalises the first letter; an empty half, as "Soleado." leaves, is kept empty.
+                if (amP[i] != string.Empty)
+                    amP[i] = Char.ToUpper(amP[i][0]) + amP[i].Substring(1);
+                if (pmP[i] != string.Empty)
+                    pmP[i] = Char.ToUpper(pmP[i][0]) + pmP[i].Substring(1);
             }
             post_url = url2;
             hs_post = new WWW(post_url + "lan=" + idioma);

@@ -65,8 +65,8 @@ public class getForecast : MonoBehaviour {
 			}
 			if(grados == "f"){
 				for(int i = 0;i<5;i++){
-					forecast[i*4 +11] = (int.Parse(forecast[i*4 +11])*9/5 +32).ToString();
-					forecast[i*4 +12] = (int.Parse(forecast[i*4 +12])*9/5 +32).ToString();
+					forecast[i*4 +11] = (Mathf.RoundToInt(int.Parse(forecast[i*4 +11])*9/5f) +32).ToString();
+					forecast[i*4 +12] = (Mathf.RoundToInt(int.Parse(forecast[i*4 +12])*9/5f) +32).ToString();
 				}
 			}
 			for(int i = 0; i<5;i++){
@@ -122,8 +122,8 @@ public class getForecast : MonoBehaviour {
 			min = actual[3];
 			uv = actual[actual.Count-1];
 			if(grados == "f"){
-				max = (int.Parse(max)*9/5 +32).ToString();
-				min = (int.Parse(min)*9/5 +32).ToString();
+				max = (Mathf.RoundToInt(int.Parse(max)*9/5f) +32).ToString();
+				min = (Mathf.RoundToInt(int.Parse(min)*9/5f) +32).ToString();
 			}
 		}
 		ready2 = true;

@@ -69,12 +69,12 @@ public class getForecastC : MonoBehaviour {
 					forecast.Add(all[i].Trim());
 				}
 			}
-			// Five days of four fields each, with min and max at offsets 11 and 12. Integer math
-			// truncates: 21 C gives 21*9/5+32 = 69.
+			// Five days of four fields each, with min and max at offsets 11 and 12. Fahrenheit is
+			// rounded: 21 C gives 37.8+32 = 70.
 			if(grados == "f"){
 				for(int i = 0;i<5;i++){
-					forecast[i*4 +11] = (int.Parse(forecast[i*4 +11])*9/5 +32).ToString();
-					forecast[i*4 +12] = (int.Parse(forecast[i*4 +12])*9/5 +32).ToString();
+					forecast[i*4 +11] = (Mathf.RoundToInt(int.Parse(forecast[i*4 +11])*9/5f) +32).ToString();
+					forecast[i*4 +12] = (Mathf.RoundToInt(int.Parse(forecast[i*4 +12])*9/5f) +32).ToString();
 				}
 			}
 			// The period text at offset 10 is split at the first ';', then ',', then '.'; with
@@ -138,8 +138,8 @@ public class getForecastC : MonoBehaviour {
 			// The UV value is taken as the last field, however many fields come back.
 			uv = actual[actual.Count-1];
 			if(grados == "f"){
-				max = (int.Parse(max)*9/5 +32).ToString();
-				min = (int.Parse(min)*9/5 +32).ToString();
+				max = (Mathf.RoundToInt(int.Parse(max)*9/5f) +32).ToString();
+				min = (Mathf.RoundToInt(int.Parse(min)*9/5f) +32).ToString();
 			}
 		}
 		ready2 = true;

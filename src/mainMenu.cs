@@ -400,7 +400,7 @@ public class mainMenu : MonoBehaviour
         label.fontSize = (Screen.width + Screen.height) / 12;
         Color originalColor = GUI.color;
         float t = 1;
-        if (crossfadeEnd > Time.time)
+        if (crossfadeEndP > Time.time)
         {
             t = 1.0F - (crossfadeEndP - Time.time) / crossfadeDurationP;
             if (previousBackgroundP != null)

@@ -105,7 +105,7 @@ public class tempSearch : MonoBehaviour {
 			}
 		}
 		
-		// showB is set by getT while the request runs and cleared only on success.
+		// showB is set by getT while the request runs and cleared when it answers.
 		if (showB){
 			if (idioma == "es"){
 				GUI.Label(new Rect (Screen.width / 2 - Screen.width / 7.26f, Screen.height / 1.4f, Screen.width / 3.63f, Screen.height / 5.44f), "Buscando...");
@@ -212,6 +212,7 @@ public class tempSearch : MonoBehaviour {
 		
 		if(hs_post.error != null){
 			print ("There was an error posting the high score: " + hs_post.error);
+			showB = false;
 		} else {
 			print (hs_post.text);
 			// Reply is '|'-separated records of five fields: field 0 temperature, field 4 place.

@@ -1,6 +1,7 @@
 // Test helpers: the web services stand-in started once in-process on a free loopback port, with
 // HTTP_PROXY pointing at it, and the engine reset with the Player's scenes before each test.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -42,6 +43,17 @@ public abstract class Job
 
 	/// <summary>Points HTTP_PROXY at the servers, or at a closed port (the server down).</summary>
 	protected static void ServerUp(bool up) => Environment.SetEnvironmentVariable("HTTP_PROXY", up ? Proxy : "http://127.0.0.1:9");
+
+	/// <summary>Runs the steps on a device whose locale writes 1 234,5 as es-CR does (set by hand, as
+	/// this machine may have no locale data).</summary>
+	protected static void CommaLocale(Action steps)
+	{
+		CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = " ";
+		Engine.Culture = comma;
+		try { steps(); } finally { Engine.Culture = CultureInfo.InvariantCulture; }
+	}
 
 	protected static void Load(string scene, float seconds = 1) { Engine.LoadScene(scene); Engine.Run(seconds); }
 

@@ -47,7 +47,7 @@ public class HomeTests : Job
 	public void TemperatureAtTheDeviceFixThenAtSanJoseWithTheRetryAfterAFailedConnection()
 	{
 		Engine.SetLocation(10.635f, -85.4377f);
-		Home("es");
+		CommaLocale(() => Home("es"));
 		Assert.True(Has("31"));
 		Assert.Contains("Liberia, Costa Rica, Guanacaste", Shown);
 		Assert.True(Drawn("iconsT[0]"));
@@ -121,13 +121,16 @@ public class HomeTests : Job
 			if (enter) Engine.Key(KeyCode.Return);
 			else Engine.Click(1075, 403);
 		}
-		Search("Cartago", true);
 		bool searching = false;
-		for (int i = 0; i < 10; i++)
+		CommaLocale(() =>
 		{
-			Engine.Frame();
-			searching |= Has("Searching for...");
-		}
+			Search("Cartago", true);
+			for (int i = 0; i < 10; i++)
+			{
+				Engine.Frame();
+				searching |= Has("Searching for...");
+			}
+		});
 		Assert.True(searching);
 		Assert.True(Drawn("backR") && Has("Cartago, Costa Rica") && Has("19"));
 
@@ -142,6 +145,12 @@ public class HomeTests : Job
 		Search("Xyzzy", true);
 		Engine.Run(0.5f);
 		Assert.True(Drawn("backI"));
+		Assert.False(Drawn("backR") || Has("Searching for..."));
+
+		string stations = Path.Combine(DataDir, "stations.txt"), kept = File.ReadAllText(stations);
+		File.WriteAllText(stations, "");
+		Engine.Click(80, 90);
+		try { Search("Cartago", true); Engine.Run(0.5f); } finally { File.WriteAllText(stations, kept); }
 		Assert.False(Drawn("backR") || Has("Searching for..."));
 	}
 
@@ -166,7 +175,7 @@ public class HomeTests : Job
 		Assert.Contains(DateTime.Now.ToString("MMMM yyyy", CultureInfo.InvariantCulture), Shown);
 		Engine.Click(576, 690);
 		Engine.Run(1);
-		Assert.True(Has("Max: 75") && Has("Min: 60"));
+		Assert.True(Has("Max: 75") && Has("Min: 61"));
 	}
 
 	[Fact]
@@ -177,7 +186,7 @@ public class HomeTests : Job
 		Assert.False(Has("Max: 82"));
 		Engine.Click(576, 690);
 		Engine.Run(1);
-		Assert.True(Has("Scattered showers") && Has("Scattered rain") && Has("Max: 82") && Has("Min: 69"));
+		Assert.True(Has("Scattered showers") && Has("Scattered rain") && Has("Max: 82") && Has("Min: 70"));
 		DateTime day = DateTime.Today.AddDays(1);
 		Assert.True(Has(day.ToString("dd", CultureInfo.InvariantCulture)) && Has(day.ToString("ddd", CultureInfo.InvariantCulture)));
 		Assert.Contains("Updated: " + DateTime.Today.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + " 05:30", Shown);

@@ -40,13 +40,16 @@ namespace UnityEngine
 
 		static Engine() { SetCulture(); }
 
-		// The engine's runtime formats numbers and dates with the invariant culture.
+		// The device's locale, which the scripts' numbers and dates follow: the invariant culture
+		// unless the host gives another.
+		public static CultureInfo Culture = CultureInfo.InvariantCulture;
+
 		static void SetCulture()
 		{
 			CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 			CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.InvariantCulture;
-			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-			CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
+			CultureInfo.CurrentCulture = Culture;
+			CultureInfo.CurrentUICulture = Culture;
 		}
 
 		internal static void Print(string line)

@@ -34,12 +34,17 @@ namespace UnityEngine
 		public float longitude { get; internal set; }
 	}
 
+	public enum LocationServiceStatus { Stopped, Initializing, Running }
+
 	public class LocationService
 	{
 		internal LocationInfo data;
+		bool started;
 		// The device's fix: zero until the host sets one.
 		public LocationInfo lastData { get { return data; } }
-		public void Start() { }
+		// The service here runs as soon as it is started, with the host's fix if it has given one.
+		public LocationServiceStatus status { get { return started ? LocationServiceStatus.Running : LocationServiceStatus.Stopped; } }
+		public void Start() { started = true; }
 	}
 
 	public class Gyroscope
