@@ -48,8 +48,8 @@ public class OnlineMapsMarker3D
     }
 
     /// <summary>
-    /// SetActive is called only when the value changes. _enabled starts true, so Init's assignment
-    /// of false does hide the new instance. instance must exist whenever the value changes.
+    /// SetActive is called only when the value changes. Init hides each new instance itself, as the
+    /// flag may already be false. instance must exist whenever the value changes.
     /// </summary>
     private bool enabled
     {
@@ -83,7 +83,8 @@ public class OnlineMapsMarker3D
         instance.AddComponent<OnlineMapsMarker3DInstance>().marker = this;
 
         // Starts hidden; Update shows it once it is in zoom range and in view.
-        enabled = false;
+        _enabled = false;
+        instance.SetActive(false);
     }
 
     /// <summary>

@@ -96,8 +96,8 @@ public class OnlineMapsTextureControl : OnlineMapsControlBase
     }
 
     /// <summary>
-    /// Subscribes on every enable, then initialises all markers and places them for the current
-    /// view.
+    /// Subscribes on every enable (OnDisable unsubscribes), then initialises all markers and places
+    /// them for the current view.
     /// </summary>
     private void OnEnable()
     {
@@ -106,6 +106,11 @@ public class OnlineMapsTextureControl : OnlineMapsControlBase
 
         foreach (OnlineMapsMarker3D marker in markers3D) marker.Init(transform);
         OnChangePosition();
+    }
+
+    private void OnDisable()
+    {
+        api.OnChangePosition -= OnChangePosition;
     }
 	
     private void OnChangePosition()

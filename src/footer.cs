@@ -252,9 +252,8 @@ public class footer : MonoBehaviour
 			last = Input.mousePosition;
 		} else if (wheel < 0 && Input.GetKey (KeyCode.Mouse0)) {
 			movement = Input.mousePosition - last;
-			// The magnitude is never negative, so any leftward drag while not already moving turns
-			// a page.
-			if (!isMoving && movement.magnitude >= -30) {
+			// A leftward drag must also move at least 30 pixels to turn a page.
+			if (!isMoving && movement.magnitude >= 30) {
 				if (i > -4) {
 					i--;
 					StartCoroutine (SmoothMove2 (x, Screen.width / 3.4f * i, 1));
@@ -665,9 +664,9 @@ public class footer : MonoBehaviour
 
 	IEnumerator AnimSV ()
 	{
-		while (true) {
+		while (svA.Count > 0) {
 			// Frames are played from last to first at half-second steps and loop until stopped;
-			// with an empty list the loop never yields and hangs the frame.
+			// with no frame downloaded the animation ends at once.
 			for (int i = svA.Count - 1; i >= 0; i--) {
 				finalS = svA [i];
 				yield return new WaitForSeconds (0.5f);
@@ -677,7 +676,7 @@ public class footer : MonoBehaviour
 
 	IEnumerator AnimSIR ()
 	{
-		while (true) {
+		while (sirA.Count > 0) {
 			for (int i = sirA.Count - 1; i >= 0; i--) {
 				finalS = sirA [i];
 				yield return new WaitForSeconds (0.5f);

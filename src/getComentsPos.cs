@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 [System.Serializable]
 public class comentP{
 	public int icon;
@@ -38,8 +39,8 @@ public class getComentsPos : MonoBehaviour {
 			for(int i = 0; i + 4 < f.Length; i += 5){
 				comentP c = new comentP();
 				c.icon = int.Parse(f[i]);
-				c.lon = float.Parse(f[i+1]);
-				c.lat = float.Parse(f[i+2]);
+				c.lon = float.Parse(f[i+1], CultureInfo.InvariantCulture);
+				c.lat = float.Parse(f[i+2], CultureInfo.InvariantCulture);
 				c.comentario = f[i+3];
 				c.hora = f[i+4];
 				createComent(c, all.Count);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 /// <summary>
 /// Lets the user post a weather report with one of the icons at the last GPS fix, then reloads
@@ -21,7 +22,7 @@ public class sendComentP : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Location starts here so lastData can hold a fix by the time a report is sent; before a
-		// fix it may still be zero.
+		// fix it is still zero, and no report is sent.
 		Input.location.Start();
 	}
 	
@@ -120,10 +121,13 @@ public class sendComentP : MonoBehaviour {
 	
 	IEnumerator addComent(string com, int i, double lon, double lat,string code){
 		
-		// lon and lat are added using the current culture, so a comma decimal separator would
-		// reach the server as written.
+		// A zero longitude or latitude means no fix yet (as mainMenu reads it): nothing is posted
+		// and the icons stay open.
+		if (lon == 0 || lat == 0)
+			yield break;
+		// lon and lat are written with a decimal point, whatever the device's culture.
 		string post_url = url + "comentario=" + WWW.EscapeURL(com) + "&icono=" + i.ToString() + "&lon="
-			+lon + "&lat=" + lat+"&codigo="+code;
+			+lon.ToString(CultureInfo.InvariantCulture) + "&lat=" + lat.ToString(CultureInfo.InvariantCulture)+"&codigo="+code;
 		
 		// Post the URL to the site and create a download object to get the result.
 		WWW hs_post = new WWW(post_url);

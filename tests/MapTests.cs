@@ -2,6 +2,7 @@
 // clicked at their screen points through the camera above the map).
 using System.IO;
 using System.Linq;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -57,7 +58,7 @@ public class MapTests : Job
 		Assert.True(Panel("Pacífico Norte") && Panel("33") && Panel("23") && Panel("11"));
 		Assert.Contains("Day: Sunny and hot\n\nAfternoon: Clear skies\n\nNight: Clear night", Shown);
 		Assert.Equal(0, Dot);
-		Engine.Drag(1100, 550, 950, 550);
+		Engine.Drag(1250, 550, 850, 550);
 		Engine.Run(1.2f);
 		Assert.Equal(1, Dot);
 		Assert.Contains("AM: Sunny and windy\n\nPM: Partly cloudy\n\nMax: 34        Min: 22", Shown);
@@ -96,7 +97,7 @@ public class MapTests : Job
 		ClickOn("07:45 #1");
 
 		Engine.SetLocation(10.635f, -85.4377f);
-		SendReport();
+		CommaLocale(SendReport);
 		Assert.False(Drawn("icons[4]") || Has("Comentario") || Control.dont);
 		Assert.Equal(stored + 1, Reports.Length);
 		Assert.Matches(@"^4\|-85\.437\d*\|10\.63\d*\|\|\d\d:\d\d\|\w{12}$", Reports.Last());
@@ -108,13 +109,18 @@ public class MapTests : Job
 	}
 
 	[Fact]
-	public void AReportTheServerDoesNotTakeKeepsTheIconsOpenForAnotherTry()
+	public void AReportWithNoFixYetOrThatTheServerDoesNotTakeKeepsTheIconsOpenForAnotherTry()
 	{
 		Map();
 		int stored = Reports.Length;
 		Tap("buttonsI[2]");
-		ServerUp(false);
 		SendReport();
+		Assert.True(Drawn("icons[4]"));
+		Assert.Equal(stored, Reports.Length);
+		Engine.SetLocation(10.635f, -85.4377f);
+		ServerUp(false);
+		Tap("icons[4]");
+		Engine.Run(0.2f);
 		Assert.True(Drawn("icons[4]"));
 		Assert.Equal(stored, Reports.Length);
 		ServerUp(true);
@@ -138,6 +144,13 @@ public class MapTests : Job
 		Assert.True(Drawn("satellite.php?type=SIR") && Drawn("buttonsActI[8]"));
 		Tap("buttonsI[9]");
 		Assert.True(Drawn("satelliteanim.php?type=SIR&num=4"));
+
+		ServerUp(false);
+		Map();
+		Tap("buttonsI[4]");
+		var play = new Thread(() => Tap("buttonsI[7]")) { IsBackground = true };
+		play.Start();
+		Assert.True(play.Join(5000), "the animation with no frames hangs");
 	}
 
 	[Fact]

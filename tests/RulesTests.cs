@@ -40,5 +40,7 @@ public class MarkerRules : Job
 		marker.position = new Vector2(-81, 9.5f);
 		marker.Update(topLeft, bottomRight, 8);
 		Assert.False(marker.instance.activeSelf);
+		marker.Reinit(topLeft, bottomRight, 8);
+		Assert.False(marker.instance.activeSelf);
 	}
 }
