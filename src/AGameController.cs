@@ -90,8 +90,10 @@ public class AGameController : MonoBehaviour {
 			}
 			if(GUI.Button(new Rect(Screen.width/30f,Screen.height*0.15f+Screen.height*0.25f*i,Screen.width/8.88f,Screen.height/4.16f), solNa[i],button[i])){
 				solucion = (i+1);
-				// Picking a solution restarts the timer that sets the score band.
-				StartCoroutine(points());
+				// Picking a solution restarts the timer that sets the score band; the one running
+				// for an earlier pick stops.
+				StopCoroutine("points");
+				StartCoroutine("points");
 			}
 			GUI.Label(new Rect(Screen.width/30f,Screen.height*0.15f+Screen.height*0.25f*i,Screen.width/8.88f,Screen.height/4.16f), uses[i]+"",label1);
 			if(uses[i]==0){
@@ -108,7 +110,8 @@ public class AGameController : MonoBehaviour {
 			}
 			if(GUI.Button(new Rect(Screen.width-(Screen.width/30f+Screen.width/7.11f),Screen.height*0.15f+Screen.height*0.25f*i,Screen.width/8.88f,Screen.height/4.16f), solNa[i+3],button[i+3])){
 				solucion = (i+4);
-				StartCoroutine(points());
+				StopCoroutine("points");
+				StartCoroutine("points");
 			}
 			GUI.Label(new Rect(Screen.width-(Screen.width/30f+Screen.width/7.11f),Screen.height*0.15f+Screen.height*0.25f*i,Screen.width/8.88f,Screen.height/4.16f), uses[i+3]+"",label1);
 			if(uses[i+3]==0){

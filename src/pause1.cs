@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Same pause overlay as pause, with its own button and panel sizes; the continue label and its
-/// button use different rectangles.
+/// Same pause overlay as pause, with its own button and panel sizes; each button lies over its
+/// label.
 /// </summary>
 public class pause1 : MonoBehaviour {
 	public static pause1 P;
@@ -66,8 +66,8 @@ public class pause1 : MonoBehaviour {
 				new Rect(Screen.width * 0.53f, Screen.height/1.7f, 
 				         Screen.width/6.06f, Screen.height/7.07f),continuar);
 			if (GUI.Button(
-				new Rect(Screen.width * 0.6f, Screen.height/1.7f, 
-				         Screen.width/6.09f, Screen.height/7.07f), string.Empty,new GUIStyle())){
+				new Rect(Screen.width * 0.53f, Screen.height/1.7f, 
+				         Screen.width/6.06f, Screen.height/7.07f), string.Empty,new GUIStyle())){
 				Time.timeScale = 1f;
 				isPause= false;
 			}

@@ -185,7 +185,9 @@ public class GamesTests : Job
 		Assert.True(Drawn("pauTex"));
 		Engine.Hold(KeyCode.RightArrow, 0.5f);
 		Assert.True(At(nimbus).x < -2);
-		Choose("continuar");
+		Rect go = Engine.Gui.First(g => g.Texture == "continuar").Rect;
+		Engine.Click(go.x + 10, go.center.y);
+		Engine.Frame();
 		Assert.False(Drawn("pauTex"));
 
 		Engine.Hold(KeyCode.RightArrow, 1.2f);
