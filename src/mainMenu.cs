@@ -156,7 +156,10 @@ public class mainMenu : MonoBehaviour
         xP = ((-Screen.width / 1.265f));
 
         // Started before the polling loop so that lastData can become non-zero on later passes.
+        // The first pass waits while the service starts, so a fix it has is not missed.
         Input.location.Start();
+        while (Input.location.status == LocationServiceStatus.Initializing)
+            yield return 0;
 
         // Polls every 300 s while no request has failed. When getT sets fail, this loop ends and
         // ReloadTemp takes over polling.
