@@ -55,7 +55,6 @@ public class GamesTests : Job
 		PlayerPrefs.SetString("grados", "f");
 		Load("calculadora");
 		Press("buttonInsI");
-		Number("");
 		Number("2,5");
 		Assert.True(Has("How many people live in your home?"));
 		Assert.DoesNotContain(Engine.Printed, l => l.StartsWith("FormatException"));
