@@ -165,14 +165,14 @@ public class apiTemp2 : MonoBehaviour {
 	IEnumerator getT(string w){
 		string url = "http://weather-data.example/gettemp2.php?";
 		string post_url = url + "woeid=" + w + "&grados=c";
-		WWW hs_post = new WWW(post_url);
-		yield return hs_post;
+		WWW www = new WWW(post_url);
+		yield return www;
 		
-		if(hs_post.error != null){
-			print ("There was an error posting the high score: " + hs_post.error);
+		if(www.error != null){
+			print ("There was an error posting the high score: " + www.error);
 		} else {
-			string[] all = hs_post.text.Split("|"[0]);
-			print (hs_post.text);
+			string[] all = www.text.Split("|"[0]);
+			print (www.text);
 		}
 	}
 

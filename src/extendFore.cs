@@ -352,15 +352,15 @@ public class extendFore : MonoBehaviour
     {
         string post_url = url;
         // lan and id are passed as query parameters; the response is fields separated by '|'.
-        WWW hs_post = new WWW(post_url + "lan=" + idioma+"&id="+id);
-        yield return hs_post; // Wait until the download is done
-        if (hs_post.error != null)
+        WWW www = new WWW(post_url + "lan=" + idioma+"&id="+id);
+        yield return www; // Wait until the download is done
+        if (www.error != null)
         {
-            print("There was an error posting the high score: " + hs_post.error);
+            print("There was an error posting the high score: " + www.error);
         }
         else
         {
-            string[] all = hs_post.text.Split('|');
+            string[] all = www.text.Split('|');
             for (int i = 0; i < all.Length; i++)
             {
                 // Empty fields are dropped before indexing, so the fixed offsets count only
@@ -427,14 +427,14 @@ public class extendFore : MonoBehaviour
                     pmP[i] = Char.ToUpper(pmP[i][0]) + pmP[i].Substring(1);
             }
             post_url = url2;
-            hs_post = new WWW(post_url + "lan=" + idioma);
-            yield return hs_post;
-            if (hs_post.error != null)
+            www = new WWW(post_url + "lan=" + idioma);
+            yield return www;
+            if (www.error != null)
             {
-                print("There was an error posting the high score: " + hs_post.error);
+                print("There was an error posting the high score: " + www.error);
             }
             else
-                lastUpd = hs_post.text;
+                lastUpd = www.text;
             // total is set before show, so the scroll limit is in place when drawing starts.
             total = forecast.Count;
             show = true;

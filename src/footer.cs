@@ -579,26 +579,26 @@ public class footer : MonoBehaviour
 	IEnumerator getEfe ()
 	{
 		string post_url = url;
-		WWW hs_post = new WWW (post_url + "lan=" + idioma);
-		yield return hs_post; // Wait until the download is done
-		if (hs_post.error != null) {
-			print ("There was an error posting the high score: " + hs_post.error);
+		WWW www = new WWW (post_url + "lan=" + idioma);
+		yield return www; // Wait until the download is done
+		if (www.error != null) {
+			print ("There was an error posting the high score: " + www.error);
 		} else {
 			// The reply is split on "|" into infoEfe by position; more than six fields overflows
 			// its array and throws.
-			string[] all = hs_post.text.Split ("|" [0]);
+			string[] all = www.text.Split ("|" [0]);
 			for (int i = 0; i < all.Length; i++) {
 				infoEfe [i] = all [i];
 			}
 			// The update time is requested only after the ephemeris data succeeded, so lastUpd
 			// stays empty if the first request fails.
 			post_url = url2;
-			hs_post = new WWW (post_url + "lan=" + idioma);
-			yield return hs_post;
-			if (hs_post.error != null) {
-				print ("There was an error posting the high score: " + hs_post.error);
+			www = new WWW (post_url + "lan=" + idioma);
+			yield return www;
+			if (www.error != null) {
+				print ("There was an error posting the high score: " + www.error);
 			} else {
-				lastUpd = hs_post.text;
+				lastUpd = www.text;
 			}
 		}
 	}
@@ -606,12 +606,12 @@ public class footer : MonoBehaviour
 	IEnumerator getSV ()
 	{
 		string post_url = url3;
-		WWW hs_post = new WWW (post_url + "type=" + "SV");
-		yield return hs_post; // Wait until the download is done
-		if (hs_post.error != null) {
-			print ("There was an error posting the high score: " + hs_post.error);
+		WWW www = new WWW (post_url + "type=" + "SV");
+		yield return www; // Wait until the download is done
+		if (www.error != null) {
+			print ("There was an error posting the high score: " + www.error);
 		} else {
-			sv = hs_post.texture;
+			sv = www.texture;
 			// The still visible image becomes the initial satellite picture, matching the active
 			// slot-6 button.
 			finalS = sv;
@@ -624,12 +624,12 @@ public class footer : MonoBehaviour
 		// Frames that fail are skipped rather than retried, so the animation may hold fewer than
 		// five frames. The ready flag is set even if all of them fail.
 		for (int i = 0; i < 5; i++) {
-			WWW hs_post = new WWW (post_url + "type=" + "SV" + "&num=" + i);
-			yield return hs_post; // Wait until the download is done
-			if (hs_post.error != null) {
-				print ("There was an error posting the high score: " + hs_post.error);
+			WWW www = new WWW (post_url + "type=" + "SV" + "&num=" + i);
+			yield return www; // Wait until the download is done
+			if (www.error != null) {
+				print ("There was an error posting the high score: " + www.error);
 			} else {
-				svA.Add (hs_post.texture);
+				svA.Add (www.texture);
 			}
 		}
 		svReady = true;
@@ -638,12 +638,12 @@ public class footer : MonoBehaviour
 	IEnumerator getSIR ()
 	{
 		string post_url = url3;
-		WWW hs_post = new WWW (post_url + "type=" + "SIR");
-		yield return hs_post; // Wait until the download is done
-		if (hs_post.error != null) {
-			print ("There was an error posting the high score: " + hs_post.error);
+		WWW www = new WWW (post_url + "type=" + "SIR");
+		yield return www; // Wait until the download is done
+		if (www.error != null) {
+			print ("There was an error posting the high score: " + www.error);
 		} else {
-			sir = hs_post.texture;
+			sir = www.texture;
 		}
 	}
 
@@ -651,12 +651,12 @@ public class footer : MonoBehaviour
 	{
 		string post_url = url4;
 		for (int i = 0; i < 5; i++) {
-			WWW hs_post = new WWW (post_url + "type=" + "SIR" + "&num=" + i);
-			yield return hs_post; // Wait until the download is done
-			if (hs_post.error != null) {
-				print ("There was an error posting the high score: " + hs_post.error);
+			WWW www = new WWW (post_url + "type=" + "SIR" + "&num=" + i);
+			yield return www; // Wait until the download is done
+			if (www.error != null) {
+				print ("There was an error posting the high score: " + www.error);
 			} else {
-				sirA.Add (hs_post.texture);
+				sirA.Add (www.texture);
 			}
 		}
 		sirReady = true;

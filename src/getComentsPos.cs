@@ -24,18 +24,18 @@ public class getComentsPos : MonoBehaviour {
 	private string url = "http://reports.example/weather/getcomentp.php";
 
 	IEnumerator Start () {
-		WWW hs_post = new WWW(url);
-		yield return hs_post; // Wait until the download is done
-		load(hs_post);
+		WWW www = new WWW(url);
+		yield return www; // Wait until the download is done
+		load(www);
 	}
 
-	void load(WWW hs_post){
-		if (hs_post.error != null) {
-			print("There was an error posting the high score: " + hs_post.error);
+	void load(WWW www){
+		if (www.error != null) {
+			print("There was an error posting the high score: " + www.error);
 		} else {
 			// Five fields a report: icon|lon|lat|comment|HH:mm|; the comment may be empty, so
 			// empty pieces are kept.
-			string[] f = hs_post.text.Split(new char[]{'|'});
+			string[] f = www.text.Split(new char[]{'|'});
 			for(int i = 0; i + 4 < f.Length; i += 5){
 				comentP c = new comentP();
 				c.icon = int.Parse(f[i]);
@@ -87,9 +87,9 @@ public class getComentsPos : MonoBehaviour {
 	}
 
 	public IEnumerator getcomentsUp(){
-		WWW hs_post = new WWW(url);
-		yield return hs_post; // Wait until the download is done
-		load(hs_post);
+		WWW www = new WWW(url);
+		yield return www; // Wait until the download is done
+		load(www);
 		createAll();
 	}
 }

@@ -45,10 +45,10 @@ public class getForecast : MonoBehaviour {
 	}
 	IEnumerator getFore(){
 		string post_url = url+"ciudad="+WWW.EscapeURL(region)+"&id="+id+"&lan="+idioma;
-		WWW hs_post = new WWW(post_url);
-		yield return hs_post; // Wait until the download is done
-		if (hs_post.error != null) {
-			print("There was an error posting the high score: " + hs_post.error);
+		WWW www = new WWW(post_url);
+		yield return www; // Wait until the download is done
+		if (www.error != null) {
+			print("There was an error posting the high score: " + www.error);
 			for(int i = 0; i< 29; i++){
 				forecast.Add(string.Empty);
 			}
@@ -57,7 +57,7 @@ public class getForecast : MonoBehaviour {
 				pmP.Add(string.Empty);
 			}
 		}else{
-			string[] all= hs_post.text.Split(new char[]{'|'});
+			string[] all= www.text.Split(new char[]{'|'});
 			for(int i = 0;i<all.Length;i++){
 				if(all[i] != string.Empty){
 					forecast.Add(all[i].Trim());
@@ -104,12 +104,12 @@ public class getForecast : MonoBehaviour {
 	}
 	IEnumerator getFore2(){
 		string post_url = url2+"ciudad="+WWW.EscapeURL(region)+"&id="+id+"&lan="+idioma;
-		WWW hs_post = new WWW(post_url);
-		yield return hs_post; // Wait until the download is done
-		if (hs_post.error != null) {
-			print ("There was an error posting the high score: " + hs_post.error);
+		WWW www = new WWW(post_url);
+		yield return www; // Wait until the download is done
+		if (www.error != null) {
+			print ("There was an error posting the high score: " + www.error);
 		} else{
-			string[] all= hs_post.text.Split(new char[]{'|'});
+			string[] all= www.text.Split(new char[]{'|'});
 			for(int i = 0;i<all.Length;i++){
 				if(all[i] != string.Empty){
 					actual.Add(all[i].Trim());

@@ -48,10 +48,10 @@ public class getForecastC : MonoBehaviour {
 	}
 	IEnumerator getFore(){
 		string post_url = url+"ciudad="+WWW.EscapeURL(ciudad)+"&id="+id+"&lan="+idioma;
-		WWW hs_post = new WWW(post_url);
-		yield return hs_post; // Wait until the download is done
-		if (hs_post.error != null) {
-			print("There was an error posting the high score: " + hs_post.error);
+		WWW www = new WWW(post_url);
+		yield return www; // Wait until the download is done
+		if (www.error != null) {
+			print("There was an error posting the high score: " + www.error);
 			// On error the lists are padded with blanks, 29 forecast slots and 5 per period, so
 			// later index reads do not go out of range.
 			for(int i = 0; i< 29; i++){
@@ -63,7 +63,7 @@ public class getForecastC : MonoBehaviour {
 			}
 		}else{
 			// Empty pieces are dropped, so a blank field in the reply shifts every later index.
-			string[] all= hs_post.text.Split(new char[]{'|'});
+			string[] all= www.text.Split(new char[]{'|'});
 			for(int i = 0;i<all.Length;i++){
 				if(all[i] != string.Empty){
 					forecast.Add(all[i].Trim());
@@ -118,12 +118,12 @@ public class getForecastC : MonoBehaviour {
 	}
 	IEnumerator getFore2(){
 		string post_url = url2+"ciudad="+WWW.EscapeURL(ciudad)+"&id="+id+"&lan="+idioma;
-		WWW hs_post = new WWW(post_url);
-		yield return hs_post; // Wait until the download is done
-		if (hs_post.error != null) {
-			print ("There was an error posting the high score: " + hs_post.error);
+		WWW www = new WWW(post_url);
+		yield return www; // Wait until the download is done
+		if (www.error != null) {
+			print ("There was an error posting the high score: " + www.error);
 		} else{
-			string[] all= hs_post.text.Split(new char[]{'|'});
+			string[] all= www.text.Split(new char[]{'|'});
 			for(int i = 0;i<all.Length;i++){
 				if(all[i] != string.Empty){
 					actual.Add(all[i].Trim());

@@ -96,12 +96,12 @@ public class getForecastM : MonoBehaviour {
 	/// </summary>
 	IEnumerator getFore(){
 		string post_url = url+"ciudad="+WWW.EscapeURL(areaM)+"&id="+id;
-		WWW hs_post = new WWW(post_url);
-		yield return hs_post; // Wait until the download is done
-		if (hs_post.error != null) {
-			print("There was an error posting the high score: " + hs_post.error);
+		WWW www = new WWW(post_url);
+		yield return www; // Wait until the download is done
+		if (www.error != null) {
+			print("There was an error posting the high score: " + www.error);
 		}else{
-			string[] all= hs_post.text.Split(new char[]{'|'});
+			string[] all= www.text.Split(new char[]{'|'});
 			for(int i = 0;i<all.Length;i++){
 				if(all[i] != string.Empty){
 					forecast.Add(all[i].Trim());
@@ -111,12 +111,12 @@ public class getForecastM : MonoBehaviour {
 	}
 	IEnumerator getFore2(){
 		string post_url = url2+"ciudad="+WWW.EscapeURL(areaM)+"&id="+id;
-		WWW hs_post = new WWW(post_url);
-		yield return hs_post; // Wait until the download is done
-		if (hs_post.error != null) {
-			print ("There was an error posting the high score: " + hs_post.error);
+		WWW www = new WWW(post_url);
+		yield return www; // Wait until the download is done
+		if (www.error != null) {
+			print ("There was an error posting the high score: " + www.error);
 		} else{
-			string[] all= hs_post.text.Split(new char[]{'|'});
+			string[] all= www.text.Split(new char[]{'|'});
 			for(int i = 0;i<all.Length;i++){
 				if(all[i] != string.Empty){
 					actual.Add(all[i].Trim());

@@ -22,20 +22,20 @@ public class loadQuest : MonoBehaviour {
 	
 	IEnumerator getTrivia() {
 		string post_url = url;
-		WWW hs_post = new WWW(post_url + "idioma=" + idioma);
-		yield return hs_post; // Wait until the download is done
-		if (hs_post.error != null)
+		WWW www = new WWW(post_url + "idioma=" + idioma);
+		yield return www; // Wait until the download is done
+		if (www.error != null)
 		{
 			fail = true;
 			ready = true;
-			print("There was an error posting the high score: " + hs_post.error);
+			print("There was an error posting the high score: " + www.error);
 		}
 		else
 		{
 			
 			// The response is a flat '|' list of 5 fields per question: question, three answers,
 			// correct answer.
-			string[] all = hs_post.text.Split("|"[0]);
+			string[] all = www.text.Split("|"[0]);
 			
 			// Length - 1 skips a trailing empty field after the final '|'. A record cut short
 			// raises an index error, and ready is then never set.

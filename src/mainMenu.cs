@@ -583,16 +583,16 @@ public class mainMenu : MonoBehaviour
         // The current grados setting is sent with each request, so a later change to it applies
         // from the next fetch.
         string post_url = u + "woeid=" + w+"&grados="+grados;
-        WWW hs_post = new WWW(post_url);
-        yield return hs_post;
+        WWW www = new WWW(post_url);
+        yield return www;
 
         // On error, fail is set and showL is cleared, which switches the screen to the retry
         // prompt and ends the Start loop.
-        if (hs_post.error != null)
+        if (www.error != null)
         {
             fail = true;
             showL = false;
-            print("There was an error posting the high score: " + hs_post.error);
+            print("There was an error posting the high score: " + www.error);
         }
         else
         {
@@ -601,7 +601,7 @@ public class mainMenu : MonoBehaviour
             // two fields that are not used, and place. The bound Length-1 skips the empty piece
             // after a trailing '|'. For example, "25|Sunny|a|b|Place|" splits into 6 parts, so
             // only i = 0 runs. When there are several records, the last one wins.
-            string[] all = hs_post.text.Split("|"[0]);
+            string[] all = www.text.Split("|"[0]);
             for (int i = 0; i < all.Length-1; i+=5)
             {
                 temp = all[i];

@@ -50,13 +50,13 @@ public class notifications : MonoBehaviour {
 	// "?".
 	string post_url = url+"token="+WWW.EscapeURL(dev ?? string.Empty);
 		
-	WWW hs_post = new WWW(post_url);
-	yield return hs_post;
+	WWW www = new WWW(post_url);
+	yield return www;
 	
 	
 	// Failure is only logged; there is no retry.
-	if (hs_post.error != null) {
-		print(hs_post.error);
+	if (www.error != null) {
+		print(www.error);
 	} else {
 		print("Saved");
 	}

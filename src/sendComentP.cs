@@ -130,13 +130,13 @@ public class sendComentP : MonoBehaviour {
 			+lon.ToString(CultureInfo.InvariantCulture) + "&lat=" + lat.ToString(CultureInfo.InvariantCulture)+"&codigo="+code;
 		
 		// Post the URL to the site and create a download object to get the result.
-		WWW hs_post = new WWW(post_url);
-		yield return hs_post;
+		WWW www = new WWW(post_url);
+		yield return www;
 		
 		
-		if (hs_post.error != null){
+		if (www.error != null){
 			
-			print("There was an error posting the high score: " + hs_post.error);
+			print("There was an error posting the high score: " + www.error);
 
 			
 		}

@@ -62,17 +62,17 @@ public class showAlertM : MonoBehaviour
     	
 		IEnumerator get() {
 			string post_url = url;
-			WWW hs_post = new WWW(post_url);
-			yield return hs_post; // Wait until the download is done
-			if (hs_post.error != null)
+			WWW www = new WWW(post_url);
+			yield return www; // Wait until the download is done
+			if (www.error != null)
 			{
-				print (hs_post.error);
+				print (www.error);
 			}
 			else
 			{
 				// The response is '|'-separated and only the first field is used as the alert
 				// text. An empty body still yields one empty element, so all[0] always exists.
-				string[] all = hs_post.text.Split("|"[0]);
+				string[] all = www.text.Split("|"[0]);
 				// A new, non-empty alert resets "viewed" to "no" and is stored. An unchanged alert
 				// is shown again only if it was never opened. An empty response never raises the
 				// button.

@@ -37,15 +37,15 @@ public class showInfo : MonoBehaviour {
 		// stays true.
 		footer2.F2.isLoading = true;
 		string post_url = url + "id=" + id + "&lan=" + idioma;
-		WWW hs_post = new WWW(post_url);
-		yield return hs_post; // Wait until the download is done
-		if (hs_post.error != null)
+		WWW www = new WWW(post_url);
+		yield return www; // Wait until the download is done
+		if (www.error != null)
 		{
-			print (hs_post.error);
+			print (www.error);
 		}
 		else
 		{
-			grafico2 = hs_post.texture;
+			grafico2 = www.texture;
 			// The rainfall request starts only after the temperature chart has arrived, so setGraf
 			// always receives both textures.
 			StartCoroutine(getGraf2());
@@ -54,15 +54,15 @@ public class showInfo : MonoBehaviour {
 	
 	IEnumerator getGraf2() {
 		string post_url = url2 + "id=" + id + "&lan=" + idioma;
-		WWW hs_post = new WWW(post_url);
-		yield return hs_post; // Wait until the download is done
-		if (hs_post.error != null)
+		WWW www = new WWW(post_url);
+		yield return www; // Wait until the download is done
+		if (www.error != null)
 		{
-			print (hs_post.error);
+			print (www.error);
 		}
 		else
 		{
-			grafico3 = hs_post.texture;
+			grafico3 = www.texture;
 			footer2.F2.setGraf(grafico2, grafico3);
 		}
 	}

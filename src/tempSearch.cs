@@ -206,18 +206,18 @@ public class tempSearch : MonoBehaviour {
 		string u = "http://weather-data.example/gettemp2.php?";
 		string post_url = u + "woeid=" + w + "&grados=" + grados;
 		print (post_url);
-		WWW hs_post = new WWW(post_url);
+		WWW www = new WWW(post_url);
 		showB = true;
-		yield return hs_post;
+		yield return www;
 		
-		if(hs_post.error != null){
-			print ("There was an error posting the high score: " + hs_post.error);
+		if(www.error != null){
+			print ("There was an error posting the high score: " + www.error);
 			showB = false;
 		} else {
-			print (hs_post.text);
+			print (www.text);
 			// Reply is '|'-separated records of five fields: field 0 temperature, field 4 place.
 			// "21|a|b|c|Heredia|" gives temp "21", place "Heredia". The last record wins.
-			string[] all = hs_post.text.Split("|"[0]);
+			string[] all = www.text.Split("|"[0]);
 			int cnt = 0;
 			while (cnt < all.Length-1){
 				temp = all[cnt];
