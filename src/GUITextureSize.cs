@@ -5,19 +5,19 @@ public class GUITextureSize : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Rect pixelInsetRect = guiTexture.pixelInset;
-		float screenWidthToSwatch = ((float)Screen.width / (float)guiTexture.texture.width);
-        float screenHeightToSwatch = ((float)Screen.height / (float)guiTexture.texture.height);
+		float screenWidthToSwatch = (float)Screen.width / guiTexture.texture.width;
+        float screenHeightToSwatch = (float)Screen.height / guiTexture.texture.height;
         // Using the larger ratio makes the texture cover the whole screen and crop any overflow. A
         // 1920x1080 screen with a 1024x1024 texture gives ratios 1.875 and about 1.05, so the
         // inset is 1920x1920.
         if (screenWidthToSwatch > screenHeightToSwatch)
         {
-           pixelInsetRect.width = (float)Screen.width;
+           pixelInsetRect.width = Screen.width;
            pixelInsetRect.height = (screenWidthToSwatch*guiTexture.texture.height);
         }
         else
         {
-            pixelInsetRect.height = (float)Screen.height;
+            pixelInsetRect.height = Screen.height;
             pixelInsetRect.width = (screenHeightToSwatch*guiTexture.texture.width);
          }                               
          // Negative half sizes centre the inset on the GUITexture's position.

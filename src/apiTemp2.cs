@@ -163,8 +163,7 @@ public class apiTemp2 : MonoBehaviour {
 	}
 	
 	IEnumerator getT(string w){
-		string url = "http://weather-data.example/gettemp2.php?";
-		string post_url = url + "woeid=" + w + "&grados=c";
+		string post_url = "http://weather-data.example/gettemp2.php?woeid=" + w + "&grados=c";
 		WWW www = new WWW(post_url);
 		yield return www;
 		

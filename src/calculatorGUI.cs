@@ -137,9 +137,9 @@ public class calculatorGUI : MonoBehaviour
 				// over to the gauges and labels.
 				GUI.color = originalColor;
 				
-				Rect left = new Rect(new Rect(Screen.width/7.5f, Screen.height/1.95f, Screen.width/5.64f, Screen.height/3.76f));
+				Rect left = new Rect(Screen.width/7.5f, Screen.height/1.95f, Screen.width/5.64f, Screen.height/3.76f);
 				
-				Rect right = new Rect(new Rect(Screen.width / 1.31f, Screen.height/2.07f, Screen.width/5.64f, Screen.height/3.76f));
+				Rect right = new Rect(Screen.width / 1.31f, Screen.height/2.07f, Screen.width/5.64f, Screen.height/3.76f);
 				
 				GUI.BeginGroup(left);
         
@@ -213,7 +213,7 @@ public class calculatorGUI : MonoBehaviour
 				
 				GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), fondo);
 				
-				Rect r = new Rect(new Rect(0,Screen.height/2 - (Screen.height/4.54f) , Screen.width, Screen.height/2.27f));
+				Rect r = new Rect(0,Screen.height/2 - (Screen.height/4.54f) , Screen.width, Screen.height/2.27f);
 				
 				button.fontSize = (Screen.width + Screen.height) / 60;
 				GUI.skin.textField.fontSize = (Screen.width + Screen.height) / 90;
@@ -273,7 +273,7 @@ public class calculatorGUI : MonoBehaviour
 				GUI.BeginGroup(r);
         
 		    	Rect r2 = new Rect(r.width / 2.50f, r.height / 20, Screen.width / 341.33f, Screen.height / 6.85f);
-				GUI.BeginGroup(new Rect(r2));
+				GUI.BeginGroup(r2);
 		    	// The bar is pushed down by (1 - terPor/100) of its height inside a clipping
 		    	// group. With terPor at 25, the top 75% is cut off and the bottom quarter shows.
 		    	GUI.DrawTexture(new Rect(0,r2.height - (r2.height * (terPor/100)), r2.width, r2.height), T.barrat);
@@ -568,12 +568,10 @@ public class calculatorGUI : MonoBehaviour
 				
 				playUn();
 				
-				float dif = 1 * v;
-				
 				// Adding 55 tonnes turns the needle by 257 degrees. For example, 2.3 t moves it by
 				// about 10.7 degrees from the start angle of 51. The angle is then clamped to the
 				// range 0 to 308.
-				float tones = (dif / 55) * 257;
+				float tones = (v / 55) * 257;
 				
 				tm = tm + tones;
 				
@@ -612,11 +610,9 @@ public class calculatorGUI : MonoBehaviour
 		
 		void calculoMedidor2 (float v)
 		{
-				float dif = 1 * v;
-				
 				// This scale is 140 per 257 degrees. calculoMedidor2 is not called from the code
 				// shown.
-				float tones = (dif / 140) * 257;
+				float tones = (v / 140) * 257;
 				
 				tm2 = tm2 + tones;
 				
@@ -628,11 +624,9 @@ public class calculatorGUI : MonoBehaviour
 		
 		void calculoTermo (float v)
 		{
-				float dif = 1 * v;
-				
 				// terPor is a percentage of the thermometer bar and is clamped only at the top.
 				// fare is updated only when the saved unit is "f".
-				terPor = terPor + dif;
+				terPor = terPor + v;
 				
 				if (terPor > 100)
 						terPor = 100;

@@ -96,7 +96,7 @@ public class citiesCR : MonoBehaviour
 		for (int i= 0; i < locs.Length; i++)
 		{
 			// Online Maps takes longitude as x and latitude as y.
-			OMTC.AddMarker3D(new Vector2(float.Parse(locs[i].lon.ToString()),float.Parse(locs[i].lat.ToString())),markerObject,"city",locs[i].place);
+			OMTC.AddMarker3D(new Vector2((float)locs[i].lon,(float)locs[i].lat),markerObject,"city",locs[i].place);
 			OM.DispatchEvent(OnlineMapsEvents.changedPosition);
 		}
 	}

@@ -92,7 +92,6 @@ public class extendFore : MonoBehaviour
                 // The pick compares each station's squared distance with zero (actPos), so the
                 // nearest station wins: no other value is closer to actPos. On a tie the later
                 // index wins.
-                Vector2 act = new Vector2(lon, lat);
                 float actPos = 0f;
                 bool isM = false;
                     for (int i = 0; i < mag.Count; i++)
@@ -350,9 +349,8 @@ public class extendFore : MonoBehaviour
     }
     IEnumerator getComent()
     {
-        string post_url = url;
         // lan and id are passed as query parameters; the response is fields separated by '|'.
-        WWW www = new WWW(post_url + "lan=" + idioma+"&id="+id);
+        WWW www = new WWW(url + "lan=" + idioma+"&id="+id);
         yield return www; // Wait until the download is done
         if (www.error != null)
         {
@@ -426,8 +424,7 @@ public class extendFore : MonoBehaviour
                 if (pmP[i] != string.Empty)
                     pmP[i] = Char.ToUpper(pmP[i][0]) + pmP[i].Substring(1);
             }
-            post_url = url2;
-            www = new WWW(post_url + "lan=" + idioma);
+            www = new WWW(url2 + "lan=" + idioma);
             yield return www;
             if (www.error != null)
             {

@@ -578,8 +578,7 @@ public class footer : MonoBehaviour
 
 	IEnumerator getEfe ()
 	{
-		string post_url = url;
-		WWW www = new WWW (post_url + "lan=" + idioma);
+		WWW www = new WWW (url + "lan=" + idioma);
 		yield return www; // Wait until the download is done
 		if (www.error != null) {
 			print ("There was an error posting the high score: " + www.error);
@@ -592,8 +591,7 @@ public class footer : MonoBehaviour
 			}
 			// The update time is requested only after the ephemeris data succeeded, so lastUpd
 			// stays empty if the first request fails.
-			post_url = url2;
-			www = new WWW (post_url + "lan=" + idioma);
+			www = new WWW (url2 + "lan=" + idioma);
 			yield return www;
 			if (www.error != null) {
 				print ("There was an error posting the high score: " + www.error);
@@ -605,8 +603,7 @@ public class footer : MonoBehaviour
 
 	IEnumerator getSV ()
 	{
-		string post_url = url3;
-		WWW www = new WWW (post_url + "type=" + "SV");
+		WWW www = new WWW (url3 + "type=" + "SV");
 		yield return www; // Wait until the download is done
 		if (www.error != null) {
 			print ("There was an error posting the high score: " + www.error);
@@ -620,11 +617,10 @@ public class footer : MonoBehaviour
 
 	IEnumerator getSVA ()
 	{
-		string post_url = url4;
 		// Frames that fail are skipped rather than retried, so the animation may hold fewer than
 		// five frames. The ready flag is set even if all of them fail.
 		for (int i = 0; i < 5; i++) {
-			WWW www = new WWW (post_url + "type=" + "SV" + "&num=" + i);
+			WWW www = new WWW (url4 + "type=" + "SV" + "&num=" + i);
 			yield return www; // Wait until the download is done
 			if (www.error != null) {
 				print ("There was an error posting the high score: " + www.error);
@@ -637,8 +633,7 @@ public class footer : MonoBehaviour
 
 	IEnumerator getSIR ()
 	{
-		string post_url = url3;
-		WWW www = new WWW (post_url + "type=" + "SIR");
+		WWW www = new WWW (url3 + "type=" + "SIR");
 		yield return www; // Wait until the download is done
 		if (www.error != null) {
 			print ("There was an error posting the high score: " + www.error);
@@ -649,9 +644,8 @@ public class footer : MonoBehaviour
 
 	IEnumerator getSIRA ()
 	{
-		string post_url = url4;
 		for (int i = 0; i < 5; i++) {
-			WWW www = new WWW (post_url + "type=" + "SIR" + "&num=" + i);
+			WWW www = new WWW (url4 + "type=" + "SIR" + "&num=" + i);
 			yield return www; // Wait until the download is done
 			if (www.error != null) {
 				print ("There was an error posting the high score: " + www.error);

@@ -54,8 +54,6 @@ public class getForecastM : MonoBehaviour {
 		}
 	}
 	void showFore(){
-		// Local copy so the stored click position is read once per frame.
-		Vector3 pos = this.pos;
 		GUI.skin.font = f;
 		// GUI space has y going down and mouse space has y going up, hence Screen.height-pos.y.
 		// The popup is centred on x, being 1/5.14 of the screen wide and offset by half that.

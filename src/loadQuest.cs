@@ -21,8 +21,7 @@ public class loadQuest : MonoBehaviour {
 	}
 	
 	IEnumerator getTrivia() {
-		string post_url = url;
-		WWW www = new WWW(post_url + "idioma=" + idioma);
+		WWW www = new WWW(url + "idioma=" + idioma);
 		yield return www; // Wait until the download is done
 		if (www.error != null)
 		{

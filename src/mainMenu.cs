@@ -152,8 +152,8 @@ public class mainMenu : MonoBehaviour
         textureBackground = fondo;
         textureBackgroundP = fondoP;
 
-        x = ((-Screen.width / 1.28f));
-        xP = ((-Screen.width / 1.265f));
+        x = -Screen.width / 1.28f;
+        xP = -Screen.width / 1.265f;
 
         // Started before the polling loop so that lastData can become non-zero on later passes.
         // The first pass waits while the service starts, so a fix it has is not missed.
@@ -579,10 +579,9 @@ public class mainMenu : MonoBehaviour
     public IEnumerator getT(string w, string pro)
     {
         print(pro);
-        string u = "http://weather-feed.example/api/gettemp2.php?";
         // The current grados setting is sent with each request, so a later change to it applies
         // from the next fetch.
-        string post_url = u + "woeid=" + w+"&grados="+grados;
+        string post_url = "http://weather-feed.example/api/gettemp2.php?woeid=" + w+"&grados="+grados;
         WWW www = new WWW(post_url);
         yield return www;
 

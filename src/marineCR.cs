@@ -34,7 +34,7 @@ public class marineCR : MonoBehaviour {
 	public void createAll(){
 		for(int a = 0; a<locs.Length; a++){
 			// lon goes in x and lat in y, as the map expects.
-			OM.AddMarker(new Vector2(float.Parse(locs[a].lon.ToString()),float.Parse(locs[a].lat.ToString())),markerTexture,locs[a].place,"mar");
+			OM.AddMarker(new Vector2((float)locs[a].lon,(float)locs[a].lat),markerTexture,locs[a].place,"mar");
 		}
 	}
 	void createMarker(string place, Texture2D fondo, GUIStyle button ,GUIStyle button2, int id, infoM all){

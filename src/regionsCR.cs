@@ -28,8 +28,8 @@ public class regionsCR : MonoBehaviour {
 		for(int e =0;e<locs.Length;e++){
 			createMarker(locs[e].place, locs[e].id);
 			
-			// Coordinates go double to string to float because AddMarker3D takes a Vector2.
-			OMTC.AddMarker3D(new Vector2((float.Parse(locs[e].lon.ToString())),(float.Parse(locs[e].lat.ToString()))),markerObject,"reg",locs[e].place);
+			// Coordinates go double to float because AddMarker3D takes a Vector2.
+			OMTC.AddMarker3D(new Vector2((float)locs[e].lon,(float)locs[e].lat),markerObject,"reg",locs[e].place);
 		}
 		
 		
@@ -55,7 +55,7 @@ public class regionsCR : MonoBehaviour {
 	}
 	public void createAll(){
 		for(int i =0;i<locs.Length;i++){
-			Vector2 p1 = new Vector2((float.Parse(locs[i].lon.ToString())),(float.Parse(locs[i].lat.ToString())));
+			Vector2 p1 = new Vector2((float)locs[i].lon,(float)locs[i].lat);
 			OMTC.AddMarker3D(p1,markerObject,"reg",locs[i].place);
 			OM.DispatchEvent(OnlineMapsEvents.changedPosition);
 			

@@ -165,8 +165,7 @@ public class sendComentP : MonoBehaviour {
 		for (int i=0; i<chars.Length; i++) {
 			chars[i] = str[UnityEngine.Random.Range (0, str.Length)];		
 		}
-		string finalString = new string (chars);
-		return finalString;
+		return new string (chars);
 
 	}
 	

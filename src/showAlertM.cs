@@ -61,8 +61,7 @@ public class showAlertM : MonoBehaviour
     	}
     	
 		IEnumerator get() {
-			string post_url = url;
-			WWW www = new WWW(post_url);
+			WWW www = new WWW(url);
 			yield return www; // Wait until the download is done
 			if (www.error != null)
 			{

@@ -203,8 +203,7 @@ public class tempSearch : MonoBehaviour {
 	/// loading label while waiting.
 	/// </summary>
 	public IEnumerator getT(string w){
-		string u = "http://weather-data.example/gettemp2.php?";
-		string post_url = u + "woeid=" + w + "&grados=" + grados;
+		string post_url = "http://weather-data.example/gettemp2.php?woeid=" + w + "&grados=" + grados;
 		print (post_url);
 		WWW www = new WWW(post_url);
 		showB = true;

@@ -9,7 +9,7 @@ public class touchButtons : MonoBehaviour {
 		// elsewhere does not clear it.
 		for(int i=0;i<Input.touchCount;i++){
 			Touch t = Input.touches[i];
-			if(t.phase == TouchPhase.Stationary && guiTexture.HitTest((t.position))){
+			if(t.phase == TouchPhase.Stationary && guiTexture.HitTest(t.position)){
 				pressed = true;
 				break;
 			}else{

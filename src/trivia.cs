@@ -133,10 +133,10 @@ public class trivia : MonoBehaviour {
 			GUI.EndGroup();
 		}
 		else{
-			if (GUI.Button(new Rect(Screen.width*0.33f - Screen.width/8.34f, (float)(Screen.height/2), Screen.width/4.17f, Screen.height/7.38f), string.Empty, salir)){
+			if (GUI.Button(new Rect(Screen.width*0.33f - Screen.width/8.34f, Screen.height/2, Screen.width/4.17f, Screen.height/7.38f), string.Empty, salir)){
 				Application.LoadLevel("selectGame");
 			}
-			if (GUI.Button(new Rect(Screen.width*0.66f - Screen.width/8.34f, (float)(Screen.height/2), Screen.width/4.17f, Screen.height/7.38f), string.Empty, reiniciar)){
+			if (GUI.Button(new Rect(Screen.width*0.66f - Screen.width/8.34f, Screen.height/2, Screen.width/4.17f, Screen.height/7.38f), string.Empty, reiniciar)){
 				Application.LoadLevel("trivia");
 			}
 		}
@@ -275,7 +275,7 @@ public class trivia : MonoBehaviour {
 		while (quest30.Count < 30){
 			int rand;
 			bool next = false;
-			preguntasT temp = new preguntasT();
+			preguntasT temp;
 			rand = Random.Range(0, quest.Count);
 			temp = quest[rand];
 			for (int i = 0; i < quest30.Count; i++){

@@ -35,11 +35,10 @@ public class viewComentsP : MonoBehaviour {
 	}
 
 	private void showComent(){
-		Vector3 aux = pos;
 		// Mouse Y counts up from the bottom but GUI Y counts down, hence the flip. Half of the
 		// width divisor (13.38 vs 6.69) centres the box on the cursor, with its top edge at the
 		// cursor.
-		Rect ventana = new Rect (aux.x - Screen.width / 13.38f, Screen.height-aux.y, Screen.width / 6.69f, Screen.height / 4.57f);
+		Rect ventana = new Rect (pos.x - Screen.width / 13.38f, Screen.height-pos.y, Screen.width / 6.69f, Screen.height / 4.57f);
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		GUI.skin.label.normal.textColor = Color.black;
 		
