@@ -19,7 +19,7 @@ public class AGameController : MonoBehaviour {
 	public bool oneTime;
 	private int[] uses= new int[6];
 	private int[] time= new int[6];
-	private bool r;
+	private bool rotating;
 
 	public Texture2D panel;
 	public Texture2D upper;
@@ -63,7 +63,7 @@ public class AGameController : MonoBehaviour {
 	void OnGUI(){
 		// rot going false means the round is over: all buttons are disabled and the score panel
 		// shows.
-		r = rotateWorld.RW.rot;
+		rotating = rotateWorld.RW.rot;
 		for(int i = 0; i<button.Length; i ++){
 			button[i].fontSize = (Screen.width + Screen.height)/90;
 			button[i].contentOffset = new Vector2(0,Screen.height/6f);
@@ -83,7 +83,7 @@ public class AGameController : MonoBehaviour {
 		for(int i = 0; i<3;i++){
 			// Left buttons 0 to 2 are solutions 1 to 3. A button is off while it is chosen, on
 			// cooldown, after the round or while paused.
-			if(solucion == (i+1)||(uses[i]==0) || !r || pause.P.isPaused()){
+			if(solucion == (i+1)||(uses[i]==0) || !rotating || pause.P.isPaused()){
 				GUI.enabled = false;
 			}else{
 				GUI.enabled = true;
@@ -103,7 +103,7 @@ public class AGameController : MonoBehaviour {
 		}
 		for(int i = 0; i<3;i++){
 			// Right buttons map to solutions 4 to 6 and uses slots 3 to 5.
-			if(solucion == (i+4)||(uses[i+3]==0) || !r || pause.P.isPaused()){
+			if(solucion == (i+4)||(uses[i+3]==0) || !rotating || pause.P.isPaused()){
 				GUI.enabled = false;
 			}else{
 				GUI.enabled = true;
@@ -118,7 +118,7 @@ public class AGameController : MonoBehaviour {
 				GUI.Label(new Rect(Screen.width-(Screen.width/30f+Screen.width/7.11f),Screen.height*0.227f+Screen.height*0.25f*i+Screen.height/8,Screen.width/8.88f,Screen.height/30), (time[i+3].ToString("00:00")),label2);
 			}
 		}
-		if(!r){
+		if(!rotating){
 			// Re-enabled here because a disabled button loop may have left GUI.enabled false.
 			GUI.enabled = true;
 			Rect panel = new Rect(Screen.width/2-(Screen.width/3.24f),Screen.height/2-(Screen.height/3.14f),Screen.width/1.62f,Screen.height/1.57f);

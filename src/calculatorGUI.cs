@@ -571,9 +571,9 @@ public class calculatorGUI : MonoBehaviour
 				// Adding 55 tonnes turns the needle by 257 degrees. For example, 2.3 t moves it by
 				// about 10.7 degrees from the start angle of 51. The angle is then clamped to the
 				// range 0 to 308.
-				float tones = (v / 55) * 257;
+				float angle = (v / 55) * 257;
 				
-				tm = tm + tones;
+				tm = tm + angle;
 				
 				if (tm < 0)
 						tm = 0;
@@ -612,9 +612,9 @@ public class calculatorGUI : MonoBehaviour
 		{
 				// This scale is 140 per 257 degrees. calculoMedidor2 is not called from the code
 				// shown.
-				float tones = (v / 140) * 257;
+				float angle = (v / 140) * 257;
 				
-				tm2 = tm2 + tones;
+				tm2 = tm2 + angle;
 				
 				if (tm2 < 0)
 						tm2 = 0;

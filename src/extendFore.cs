@@ -115,7 +115,7 @@ public class extendFore : MonoBehaviour
         {
             yield return 0;
         }
-        StartCoroutine(getComent());
+        StartCoroutine(getFore());
         
     }
 
@@ -347,7 +347,7 @@ public class extendFore : MonoBehaviour
         GUI.EndGroup();
         GUI.EndGroup();
     }
-    IEnumerator getComent()
+    IEnumerator getFore()
     {
         // lan and id are passed as query parameters; the response is fields separated by '|'.
         WWW www = new WWW(url + "lan=" + idioma+"&id="+id);

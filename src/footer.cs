@@ -165,17 +165,17 @@ public class footer : MonoBehaviour
 		// number and the first three the short name, so each entry must be at least three
 		// characters long. For example, an entry of length 10 has Remove(0, 8) keep its final two
 		// characters.
-		int day = forecast [2].Length;
-		extD [0] = forecast [2].Remove (0, day - 2);
+		int length = forecast [2].Length;
+		extD [0] = forecast [2].Remove (0, length - 2);
 		strD [0] = forecast [2].Substring (0, 3);
-		day = forecast [3].Length;
-		extD [1] = forecast [3].Remove (0, day - 2);
+		length = forecast [3].Length;
+		extD [1] = forecast [3].Remove (0, length - 2);
 		strD [1] = forecast [3].Substring (0, 3);
-		day = forecast [4].Length;
-		extD [2] = forecast [4].Remove (0, day - 2);
+		length = forecast [4].Length;
+		extD [2] = forecast [4].Remove (0, length - 2);
 		strD [2] = forecast [4].Substring (0, 3);
-		day = forecast [5].Length;
-		extD [3] = forecast [5].Remove (0, day - 2);
+		length = forecast [5].Length;
+		extD [3] = forecast [5].Remove (0, length - 2);
 		strD [3] = forecast [5].Substring (0, 3);
 	}
 
@@ -235,10 +235,10 @@ public class footer : MonoBehaviour
 		// Horizontal mouse motion while the button is held pages the forecast strip. Moving right
 		// goes back toward page 0 and moving left goes forward to page -4, so i ranges from -4 to
 		// 0.
-		float wheel = Input.GetAxis ("Mouse X");
+		float dir = Input.GetAxis ("Mouse X");
 		if (Input.GetKeyDown (KeyCode.Mouse0)) {
 			last = Input.mousePosition;
-		} else if (wheel > 0 && Input.GetKey (KeyCode.Mouse0)) {
+		} else if (dir > 0 && Input.GetKey (KeyCode.Mouse0)) {
 			movement = Input.mousePosition - last;
 
 			if (!isMoving && movement.magnitude >= 30) {
@@ -250,7 +250,7 @@ public class footer : MonoBehaviour
 				}
 			}
 			last = Input.mousePosition;
-		} else if (wheel < 0 && Input.GetKey (KeyCode.Mouse0)) {
+		} else if (dir < 0 && Input.GetKey (KeyCode.Mouse0)) {
 			movement = Input.mousePosition - last;
 			// A leftward drag must also move at least 30 pixels to turn a page.
 			if (!isMoving && movement.magnitude >= 30) {
@@ -483,8 +483,8 @@ public class footer : MonoBehaviour
 			// infoEfe[5] is parsed as an index into moonLaps on every GUI pass. It must be a whole
 			// number within that array's range, or the pass throws; it is the sixth field getEfe
 			// fills.
-			int q = int.Parse (infoEfe [5]);
-			GUI.DrawTexture (new Rect (Screen.width / 1.46f, Screen.height / 1.25f, Screen.width / 16.5f, Screen.height / 10.31f), moonLaps [q]);
+			int phase = int.Parse (infoEfe [5]);
+			GUI.DrawTexture (new Rect (Screen.width / 1.46f, Screen.height / 1.25f, Screen.width / 16.5f, Screen.height / 10.31f), moonLaps [phase]);
 			GUI.skin.label.alignment = TextAnchor.UpperLeft;
 			GUI.Label (new Rect (Screen.width / 1.31f, Screen.height / 1.2f, Screen.width / 4.5f, Screen.height / 8), string.Empty + infoEfe [4]);
 		}

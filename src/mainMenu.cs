@@ -55,7 +55,7 @@ public class mainMenu : MonoBehaviour
     private string url = "http://weather-feed.example/api/gettemp.php?";
 
     private string temp;
-    private string text;
+    private string condition;
     string placePos=string.Empty;
 
     public GUIStyle label;
@@ -604,7 +604,7 @@ public class mainMenu : MonoBehaviour
             for (int i = 0; i < all.Length-1; i+=5)
             {
                 temp = all[i];
-                text = all[i + 1];
+                condition = all[i + 1];
                 placePos = all[i + 4];
             }
             showL = false;
@@ -635,7 +635,7 @@ public class mainMenu : MonoBehaviour
 
             // A condition text matching none of these branches keeps the previous icon and
             // backgrounds.
-            if (text == "Sunny" || text == "Fair")
+            if (condition == "Sunny" || condition == "Fair")
                 {
                     icon = iconsT[0];
                     if (rnd == 0)
@@ -661,7 +661,7 @@ public class mainMenu : MonoBehaviour
                     }
                         
                 }
-                else if (text == "Mostly Cloudy" || text == "Partly Cloudy")
+                else if (condition == "Mostly Cloudy" || condition == "Partly Cloudy")
                 {
                     icon = iconsT[1];
                     if (rnd == 0)
@@ -686,7 +686,7 @@ public class mainMenu : MonoBehaviour
                         NewBackgroundP(fondosT3P[1]);
                     }
                 }
-                else if (text == "Cloudy")
+                else if (condition == "Cloudy")
                 {
                     icon = iconsT[2];
                     if (rnd == 0)
@@ -711,7 +711,7 @@ public class mainMenu : MonoBehaviour
                         NewBackgroundP(fondosT3P[2]);
                     }
                 }
-                else if (text == "Rainy" || text == "Rain" || text == "Light Rain" || text == "Drizzle")
+                else if (condition == "Rainy" || condition == "Rain" || condition == "Light Rain" || condition == "Drizzle")
                 {
                     icon = iconsT[3];
                     if (rnd == 0)
@@ -736,7 +736,7 @@ public class mainMenu : MonoBehaviour
                         NewBackgroundP(fondosT3P[3]);
                     }
                 }
-                else if (text == "Thunderstorm" || text == "Thunder")
+                else if (condition == "Thunderstorm" || condition == "Thunder")
                 {
                     icon = iconsT[4];
                     if (rnd == 0)
