@@ -1,4 +1,4 @@
-// Jobs 25-31: the scripts of scene extras and the ones called as a library.
+// The scripts of scene extras and the ones called as a library.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;

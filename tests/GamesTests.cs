@@ -1,4 +1,4 @@
-// Jobs 19-24: the CO2 calculator, the games menu, trivia, the level selection, the Nimbus game and
+// The CO2 calculator, the games menu, trivia, the level selection, the Nimbus game and
 // the matching game, driven as a user drives them.
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Jobs 1-9: the intro and the home screen (main_menu), driven as a user drives them.
+// The intro and the home screen (main_menu), driven as a user drives them.
 using System;
 using System.Globalization;
 using System.IO;

@@ -1,4 +1,4 @@
-// Jobs 10-18: the map scenes mapa2 and Test, driven as a user drives them (markers are hovered and
+// The map scenes mapa2 and Test, driven as a user drives them (markers are hovered and
 // clicked at their screen points through the camera above the map).
 using System.IO;
 using System.Linq;
