@@ -28,7 +28,7 @@ public class mainMenu : MonoBehaviour
 
     /// <summary>
     /// The landscape variant sets fondosT, fondosT2 and fondosT3 and the portrait sets fondosTP,
-    /// fondosT2P and fondosT3P are indexed together by weather condition 0 to 4. Every array needs
+    /// fondosT2P and fondosT3P, all indexed together by weather condition 0 to 4. Every array needs
     /// at least five entries in the same order as iconsT.
     /// </summary>
     public Texture2D[] fondosT;
